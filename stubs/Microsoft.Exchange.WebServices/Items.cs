@@ -1,0 +1,81 @@
+// A plain stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data), used by 003_ElleLix.
+// The results of folder and item searches; with no server they are never filled.
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace Microsoft.Exchange.WebServices.Data
+{
+    public class FindFoldersResults
+    {
+        public Collection<Folder> Folders { get; } = new Collection<Folder>();
+    }
+
+    public class FindItemsResults<TItem> : IEnumerable<TItem> where TItem : Item
+    {
+        private readonly List<TItem> items = new List<TItem>();
+
+        public IEnumerator<TItem> GetEnumerator()
+        {
+            return items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public class Item
+    {
+    }
+
+    public class Contact : Item
+    {
+        public string DisplayName { get; }
+
+        public EmailAddressDictionary EmailAddresses { get; } = new EmailAddressDictionary();
+
+        public PhoneNumberDictionary PhoneNumbers { get; } = new PhoneNumberDictionary();
+    }
+
+    public enum EmailAddressKey
+    {
+        EmailAddress1
+    }
+
+    public class EmailAddressDictionary
+    {
+        private readonly Dictionary<EmailAddressKey, string> entries = new Dictionary<EmailAddressKey, string>();
+
+        public bool Contains(EmailAddressKey key)
+        {
+            return entries.ContainsKey(key);
+        }
+
+        public string this[EmailAddressKey key] => entries[key];
+    }
+
+    public enum PhoneNumberKey
+    {
+        BusinessPhone,
+        BusinessPhone2,
+        CompanyMainPhone,
+        HomePhone,
+        HomePhone2,
+        MobilePhone,
+        OtherTelephone
+    }
+
+    public class PhoneNumberDictionary
+    {
+        private readonly Dictionary<PhoneNumberKey, string> entries = new Dictionary<PhoneNumberKey, string>();
+
+        public bool Contains(PhoneNumberKey key)
+        {
+            return entries.ContainsKey(key);
+        }
+
+        public string this[PhoneNumberKey key] => entries[key];
+    }
+}
