@@ -1,6 +1,5 @@
 using ElleLix.AdditionalClasses;
 using ElleLix.Properties;
-using ElleLix.Recording;
 using LogApp;
 using NAudio.Wave;
 using System;

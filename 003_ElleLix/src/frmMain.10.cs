@@ -19,8 +19,6 @@ using NAudio.Wave;
 using LogApp;
 
 using ElleLix.SIP;
-using ElleLix.SIP.Media;
-using ElleLix.BLL;
 using ElleLix.Office365;
 
 using Google.GData.Client;
@@ -32,11 +30,7 @@ using BrightIdeasSoftware;
 
 using Microsoft.Identity.Client;
 
-using Desktop;
-using Office_365_UserAuthentication;
 using ElleLix.Office365.Calendar;
-using ElleLix.Office365.User;
-using ElleLix.Calendar;
 
 namespace ElleLix
 {

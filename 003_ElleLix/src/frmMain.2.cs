@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using LogApp;
-using SIPSorcery.SIP.App;
 using System.Reflection;
 using ElleLix;
 using BrightIdeasSoftware;
@@ -18,25 +17,12 @@ using HtmlAgilityPack;
 
 using ElleLix.CRMPopups;
 using ElleLix.SettingsData;
-using ElleLix.CRMPopups.AgiloCRM;
-using ElleLix.CRMPopups.BullHornCRM;
 using NCrontab;
-using ElleLix.CRMPopups.CiscoPhone;
-using ElleLix.CRMPopups.Pipedrive;
 using Google.Apis.Calendar.v3.Data;
-using ElleLix.ServerUserMapping;
 using System.Net.Http;
 using ElleLix.Office365;
 using ElleLix.Office365.Calendar;
-using Desktop.TSPControler;
-using Desktop.SIPControler;
-using Office365UserAuthentication;
-using Desktop.TelUDPServer;
-using Desktop.CustomCommands;
-using Desktop.AdditionalFileds;
 using ElleLix.CRMPopups.GSuite;
-using static Desktop.ServerUserMapping.ExtensionServerMapping;
-using static ElleLix.CRMPopups.GSuite.GSuiteCP2;
 
 namespace ElleLix
 {

@@ -19,14 +19,11 @@ using Google.Apis.Auth.OAuth2;
 using Google.Apis.Calendar.v3;
 using Google.Apis.Calendar.v3.Data;
 using Google.Apis.Services;
-using ElleLix.Classes;
 using ElleLix.AdditionalClasses;
 using System.Data.SqlClient;
 using System.Collections.Concurrent;
 using System.Management.Automation;
 using Microsoft.Lync.Model;
-using Microsoft.Lync.Model.Conversation;
-using Microsoft.Lync.Model.Conversation.AudioVideo;
 using ElleLix.SettingsData;
 
 namespace ElleLix

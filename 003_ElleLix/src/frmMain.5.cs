@@ -12,9 +12,7 @@ using System.Collections.Generic;
 using LogApp;
 using ElleLix.Properties;
 using System.Linq;
-using ElleLix.Entities;
 using System.Windows.Forms.VisualStyles;
-using Office365UserAuthentication;
 using ElleLix.CRMPopups;
 using Microsoft.Win32;
 

@@ -3,7 +3,6 @@ using ElleLix.CRMPopups.Freshdesk_CRM;
 using ElleLix.CRMPopups.Hubspot_CRM;
 using ElleLix.CRMPopups.Office365_GraphAPI;
 using ElleLix.CRMPopups.Pipedrive_CRM;
-using ElleLix.Popups;
 using System;
 using System.Data;
 using System.Drawing;

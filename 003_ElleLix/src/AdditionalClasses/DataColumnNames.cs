@@ -43,6 +43,7 @@ namespace ElleLix.AdditionalClasses
     /// </summary>
     public enum DataLoadingState
     {
+        None = -1,
         Load_FromWeb = 0,
         Loading_FromWeb = 1,
         Loaded_FromWeb = 2,

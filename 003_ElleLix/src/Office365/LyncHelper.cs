@@ -1,7 +1,4 @@
 using Microsoft.Lync.Model;
-using Microsoft.Lync.Model.Conversation;
-using Microsoft.Lync.Model.Conversation.AudioVideo;
-using Microsoft.Lync.Model.Extensibility;
 using Microsoft.Lync.Model.Group;
 using System;
 using System.Collections.Generic;
@@ -9,8 +6,6 @@ using System.Collections;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
-using M = Microsoft.Lync.Model.Conversation;
-using M1 = Microsoft.Lync.Model.Extensibility;
 using M2 = Microsoft.Lync.Model;
 namespace ElleLix.Office365
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Exchange.WebServices.Data;
-using Microsoft.Lync.Model;
 using Microsoft.Lync.Model.Group;
-using static Exchange101.ExchangeUtility;
 namespace ElleLix.Office365
 {
     /// <summary>

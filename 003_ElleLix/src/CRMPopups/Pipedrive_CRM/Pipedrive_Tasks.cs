@@ -8,7 +8,6 @@ using LogApp;
 using System.Net;
 using System.IO;
 using ElleLix.Office365;
-using OutlookSupport;
 using ElleLix;
 using Newtonsoft.Json;
 using ElleLix.Properties;
