@@ -34,6 +34,13 @@ namespace AutoUpdate
                     DirectoryInfo dir = new DirectoryInfo(Directory.GetParent(Application.ExecutablePath).ToString());
                     DirectoryInfo[] dirFolder = dir.GetDirectories();
                     FileInfo[] dirFiles = dir.GetFiles();
+                    // Run from the install folder itself there is nothing to copy: Windows refuses
+                    // to copy a file onto itself, but Mono empties it.
+                    if (Path.GetFullPath(strDirectoryPath).TrimEnd(Path.DirectorySeparatorChar) == dir.FullName.TrimEnd(Path.DirectorySeparatorChar))
+                    {
+                        dirFolder = new DirectoryInfo[0];
+                        dirFiles = new FileInfo[0];
+                    }
 
                     for (int i = 0; i < dirFiles.Length; i++)
                     {
@@ -93,7 +100,7 @@ namespace AutoUpdate
         {
             ProcessStartInfo objStartInfo = new ProcessStartInfo()
             {
-                FileName = Directory.GetParent(Application.ExecutablePath).ToString() + "\\" + "Desktop.exe",
+                FileName = Directory.GetParent(Application.ExecutablePath).ToString() + Path.DirectorySeparatorChar + "Desktop.exe",
                 RedirectStandardInput = false,
                 RedirectStandardOutput = false,
                 UseShellExecute = false,

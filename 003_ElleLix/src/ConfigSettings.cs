@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Net;
+using System.Reflection;
 
 namespace ElleLix
 {
@@ -107,6 +108,10 @@ namespace ElleLix
                 }
                 config.Save(ConfigurationSaveMode.Modified);
                 ConfigurationManager.RefreshSection("appSettings");
+                // Mono's RefreshSection does nothing: its configuration system keeps the file as
+                // first read (field cfg), so that copy is dropped and the next read loads the file.
+                object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+                configSystem?.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(configSystem, null);
             }
             catch (Exception ex)
             {

@@ -192,7 +192,7 @@ namespace ElleLix
                         {
                             if (Regex.Replace(row.Cells["colTime"].Value.ToString().Trim().ToLower(), "[/: ]", "") == filename.Trim().ToLower())
                             {
-                                (row.Cells[0] as DataGridViewImageCell).Value = Properties.Resources.vm_play;
+                                (row.Cells["colDialIamge"] as DataGridViewImageCell).Value = Properties.Resources.vm_play;
                             }
                         }
                     }
@@ -217,7 +217,7 @@ namespace ElleLix
                     {
                         if (Regex.Replace(row.Cells["colTime"].Value.ToString().Trim().ToLower(), "[/: ]", "") == filename.Trim().ToLower())
                         {
-                            (row.Cells[0] as DataGridViewImageCell).Value = Properties.Resources.vm_pausel;
+                            (row.Cells["colDialIamge"] as DataGridViewImageCell).Value = Properties.Resources.vm_pausel;
                         }
                     }
                 }

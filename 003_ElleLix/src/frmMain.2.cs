@@ -215,6 +215,7 @@ namespace ElleLix
 
                 ThreadID_sfbStatusThread = DateTime.Now.Ticks;
                 sfbStatusThread = new Thread(LoadSFB);
+                sfbStatusThread.Start(ThreadID_sfbStatusThread);
 
 
                 ThreadID_office365CalendarThread = DateTime.Now.Ticks;

@@ -1,13 +1,14 @@
 // Stand-in for the phone system's web server and for a desk phone, used to run 003_ElleLix
 // (Desktop.exe) on this machine. Not part of the product.
 //
-//   mono PhoneSystem.exe [port=8088] [deskPhonePort=8089] [dataFolder=<exe>/../data]
+//   mono PhoneSystem.exe [port=8088] [deskPhonePort=8089] [dataFolder=<exe>/../data] [recent]
 //
 // Phone system (port): serves the data folder behind HTTP Basic (user:password in login.txt,
 // asked for with a 401 challenge first): appconfig.xml, directory.csv, voicemail.csv,
 // recentcalls.csv (Content-Type exactly text/csv), audio/*.wav (audio/wav; also with
 // ?token=<the Desktop Access token of appconfig.xml>), update.zip (the update/ folder zipped).
-// It keeps the live calls in memory: /dial adds a call (State Up), /hangup removes it,
+// It keeps the live calls in memory: /dial adds a call (State Up), /hangup removes it (with the
+// argument recent it is then added to recentcalls.csv as answered, recording audio/rec1.wav),
 // /transfer moves it to another number, /listcalls.csv lists them. /status gives the HTML page
 // whose first <dl> holds the desk phone's Local Address.
 // Desk phone (deskPhonePort): answers every GET with 200 after a Basic challenge (user:password
@@ -37,6 +38,8 @@ namespace PhoneSystem
         static string data;
         static int port, phonePort;
         static readonly List<LiveCall> calls = new List<LiveCall>();
+        static readonly StringBuilder ended = new StringBuilder();
+        static bool recent;
         static int nextCallId = 5001;
 
         static void Main(string[] args)
@@ -44,6 +47,7 @@ namespace PhoneSystem
             port = args.Length > 0 ? int.Parse(args[0]) : 8088;
             phonePort = args.Length > 1 ? int.Parse(args[1]) : 8089;
             data = args.Length > 2 ? args[2] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "data");
+            recent = args.Length > 3 && args[3] == "recent";
 
             Serve(port, PhoneSystem, File.ReadAllText(Path.Combine(data, "login.txt")).Trim());
             Serve(phonePort, DeskPhone, File.ReadAllText(Path.Combine(data, "deskphone.txt")).Trim());
@@ -101,9 +105,12 @@ namespace PhoneSystem
                 case "appconfig.xml":
                     Reply(ctx, 200, "text/xml", File.ReadAllBytes(Path.Combine(data, path)));
                     return;
+                case "recentcalls.csv":
+                    lock (calls)
+                        Reply(ctx, 200, "text/csv", File.ReadAllText(Path.Combine(data, path)) + ended);
+                    return;
                 case "directory.csv":
                 case "voicemail.csv":
-                case "recentcalls.csv":
                     Reply(ctx, 200, "text/csv", File.ReadAllBytes(Path.Combine(data, path)));
                     return;
                 case "listcalls.csv":
@@ -131,7 +138,12 @@ namespace PhoneSystem
                             return;
                         }
                         if (path == "hangup")
+                        {
                             calls.Remove(call);
+                            if (recent)
+                                ended.AppendFormat("{0},{1:yyyy-MM-dd HH:mm:ss},{2},{2},{3},{4:hh\\:mm\\:ss},Answered,http://127.0.0.1:{5}/audio/rec1.wav,pbx.local,,,{3},,alice,Outbound,No,Local,0.00\n",
+                                    call.Id, call.Start, call.Extension, call.Number, DateTime.Now - call.Start, port);
+                        }
                         else
                             call.Number = q["number"];
                         Console.WriteLine("  " + path + " " + call.Id + (path == "transfer" ? " to " + call.Number : ""));

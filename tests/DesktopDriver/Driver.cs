@@ -24,13 +24,13 @@ namespace DesktopDriver
                 Invoke(typeof(frmLogin).Assembly.GetType("ElleLix.Program"), "initLogs");
                 MethodInfo scenario = typeof(Scenarios).GetMethod(args[0], BindingFlags.Public | BindingFlags.Static);
                 scenario.Invoke(null, new object[] { args.Skip(1).ToArray() });
-                Console.Out.Flush();
+                Say("end", 0);
                 Environment.Exit(0);
             }
             catch (Exception ex)
             {
                 Console.WriteLine("exception=" + (ex.InnerException ?? ex));
-                Console.Out.Flush();
+                Say("end", 1);
                 Environment.Exit(1);
             }
             return 1;
