@@ -38,15 +38,18 @@ namespace ElleLix
             g.SmoothingMode = ObjectListView.SmoothingMode;
             g.TextRenderingHint = ObjectListView.TextRenderingHint;
 
-            DrawBusinessCard(g, itemBounds, rowObject, olv, (OLVListItem)e.Item);
+            DrawTile(g, itemBounds, rowObject, olv);
 
             buffer.Render();
             buffer.Dispose();
             return true;
         }
 
-        public void DrawBusinessCard(Graphics g, Rectangle itemBounds, object rowObject, ObjectListView olv,
-                                     OLVListItem item)
+        /// <summary>
+        /// Draws the tile: the rounded background, the status image and texts placed by
+        /// DrawImage, the number as a header and the name in the area NameArea gives.
+        /// </summary>
+        protected void DrawTile(Graphics g, Rectangle itemBounds, object rowObject, ObjectListView olv)
         {
             itemBounds.Inflate(-2, -2);
             GraphicsPath path = GetRoundedRect(itemBounds, 20);
@@ -64,20 +67,7 @@ namespace ElleLix
             String strSubject = dr.ItemArray[0].ToString();
             string strName = dr.ItemArray[1].ToString();
 
-            contentArea.Width = 20;
-            Image image = (Image)frmMain.tablePeerStatus[strSubject];
-            if (image != null)
-            {
-                if (image.Width > contentArea.Width)
-                    contentArea.Height = (int)(image.Height * ((float)contentArea.Width / (float)image.Width));
-                else
-                    contentArea.Height = image.Height;
-                g.DrawImage(image, contentArea);
-            }
-
-            RectangleF textArea = contentArea;
-            textArea.X += contentArea.Width + 4;
-            textArea.Width = itemBounds.Right - textArea.X - 4;
+            RectangleF textArea = DrawImage(g, (Image)frmMain.tablePeerStatus[strSubject], contentArea, itemBounds);
 
             StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
             sf.Trimming = StringTrimming.EllipsisCharacter;
@@ -108,12 +98,42 @@ namespace ElleLix
 
             using (Font lineFont = new Font("Tahoma", 7))
             {
-                SizeF sz = g.MeasureString(strName, lineFont, itemBounds.Width, sf);
+                textArea = NameArea(textArea, contentArea, itemBounds);
+                SizeF sz = g.MeasureString(strName, lineFont, (int)textArea.Width, sf);
                 textArea.Height = sz.Height;
-                textArea.X = contentArea.X;
-                textArea.Width = itemBounds.Width - 4;
                 g.DrawString(strName, lineFont, TextBrush, textArea, sf);
             }
+        }
+
+        /// <summary>
+        /// The card draws the image 20 px wide on the left and returns the area beside it.
+        /// </summary>
+        protected virtual RectangleF DrawImage(Graphics g, Image image, Rectangle contentArea, Rectangle itemBounds)
+        {
+            contentArea.Width = 20;
+            if (image != null)
+            {
+                if (image.Width > contentArea.Width)
+                    contentArea.Height = (int)(image.Height * ((float)contentArea.Width / (float)image.Width));
+                else
+                    contentArea.Height = image.Height;
+                g.DrawImage(image, contentArea);
+            }
+
+            RectangleF textArea = contentArea;
+            textArea.X += contentArea.Width + 4;
+            textArea.Width = itemBounds.Right - textArea.X - 4;
+            return textArea;
+        }
+
+        /// <summary>
+        /// The card writes the name across the whole tile, below the image and the header.
+        /// </summary>
+        protected virtual RectangleF NameArea(RectangleF textArea, Rectangle contentArea, Rectangle itemBounds)
+        {
+            textArea.X = contentArea.X;
+            textArea.Width = itemBounds.Width - 4;
+            return textArea;
         }
 
         private GraphicsPath GetRoundedRect(RectangleF rect, float diameter)

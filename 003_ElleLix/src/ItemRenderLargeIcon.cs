@@ -1,73 +1,20 @@
-using System;
-using System.Data;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Windows.Forms;
-using BrightIdeasSoftware;
 
 namespace ElleLix
 {
     /// <summary>
     /// Draws the given model in Tile view with a large status image on top, the number below it
-    /// and the name at the bottom.
+    /// and the name at the bottom; the rest of the tile is drawn as BusinessCardRenderer draws it.
     /// </summary>
-    public class ItemRenderLargeIcon : AbstractRenderer
+    public class ItemRenderLargeIcon : BusinessCardRenderer
     {
-        internal Pen BorderPen = Pens.Transparent;
-        internal Brush TextBrush = new SolidBrush(Color.FromArgb(34, 34, 34));
-        internal Brush HeaderTextBrush = Brushes.AliceBlue;
-        internal Brush HeaderBackBrush = new SolidBrush(Color.FromArgb(51, 51, 51));
-        internal Brush BackBrush = Brushes.MintCream;
-
         /// <summary>
-        /// Returning false leaves non-tile views and other list types to the default drawing.
+        /// The image is drawn 32 px high, centred at the top of the tile; the texts go below it.
         /// </summary>
-        public override bool RenderItem(DrawListViewItemEventArgs e, Graphics g, Rectangle itemBounds,
-                                        object rowObject)
+        protected override RectangleF DrawImage(Graphics g, Image image, Rectangle contentArea, Rectangle itemBounds)
         {
-            ObjectListView olv = e.Item.ListView as ObjectListView;
-            if (olv == null || olv.View != View.Tile)
-                return false;
-
-            BufferedGraphics buffer =
-                BufferedGraphicsManager.Current.Allocate(g, itemBounds);
-            g = buffer.Graphics;
-
-            g.Clear(olv.BackColor);
-
-            g.SmoothingMode = ObjectListView.SmoothingMode;
-            g.TextRenderingHint = ObjectListView.TextRenderingHint;
-
-            DrawLargeIcon(g, itemBounds, rowObject, olv, (OLVListItem)e.Item);
-
-            buffer.Render();
-            buffer.Dispose();
-            return true;
-        }
-
-        public void DrawLargeIcon(Graphics g, Rectangle itemBounds, object rowObject, ObjectListView olv,
-                                  OLVListItem item)
-        {
-            itemBounds.Inflate(-2, -2);
-            GraphicsPath path = GetRoundedRect(itemBounds, 20);
-            g.FillPath(BackBrush, path);
-            g.DrawPath(BorderPen, path);
-
-            g.Clip = new Region(itemBounds);
-
-            Rectangle contentArea = itemBounds;
-            contentArea.Inflate(-4, -4);
-
-            // Columns are read by position as in ItemRenderDetail: 0 is the number and image key,
-            // 1 the name.
-            DataRow dr = ((DataRowView)rowObject).Row;
-            String strSubject = dr.ItemArray[0].ToString();
-            string strName = dr.ItemArray[1].ToString();
-
-            // The image is drawn 32 px high, centred at the top of the tile.
             Rectangle imageArea = contentArea;
             imageArea.Height = 32;
-            Image image = (Image)frmMain.tablePeerStatus[strSubject];
             if (image != null)
             {
                 imageArea.Width = (int)(image.Width * ((float)imageArea.Height / (float)image.Height));
@@ -77,55 +24,15 @@ namespace ElleLix
 
             RectangleF textArea = contentArea;
             textArea.Y += imageArea.Height + 2;
-
-            StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
-            sf.Trimming = StringTrimming.EllipsisCharacter;
-            sf.Alignment = StringAlignment.Center;
-            sf.LineAlignment = StringAlignment.Near;
-
-            string exten_number = ConfigSettings.tableExtension.Select("service_Id = " + frmLogin.selectedservice)[0]["Number"].ToString().Trim();
-
-            using (Font titleFont = new Font("Tahoma", 9))
-            {
-                SizeF sz = g.MeasureString(strSubject, titleFont, (int)textArea.Width, sf);
-                RectangleF rect = textArea;
-                rect.Height = sz.Height;
-                var path2 = GetRoundedRect(rect, 15);
-                // The user's own extension gets the list's selection color as its header.
-                if (exten_number.Equals(strSubject))
-                {
-                    HeaderBackBrush = new SolidBrush(olv.SelectedBackColorOrDefault);
-                }
-                else
-                {
-                    HeaderBackBrush = new SolidBrush(Color.FromArgb(51, 51, 51));
-                }
-                g.FillPath(HeaderBackBrush, path2);
-                g.DrawString(strSubject, titleFont, HeaderTextBrush, textArea, sf);
-                textArea.Y += sz.Height + 2;
-            }
-
-            using (Font lineFont = new Font("Tahoma", 7))
-            {
-                SizeF sz = g.MeasureString(strName, lineFont, (int)textArea.Width, sf);
-                textArea.Height = sz.Height;
-                g.DrawString(strName, lineFont, TextBrush, textArea, sf);
-            }
+            return textArea;
         }
 
-        private GraphicsPath GetRoundedRect(RectangleF rect, float diameter)
+        /// <summary>
+        /// The name stays in the column of the header, under it.
+        /// </summary>
+        protected override RectangleF NameArea(RectangleF textArea, Rectangle contentArea, Rectangle itemBounds)
         {
-            GraphicsPath path = new GraphicsPath();
-            RectangleF arc = new RectangleF(rect.X, rect.Y, diameter, diameter);
-            path.AddArc(arc, 180, 90);
-            arc.X = rect.Right - diameter;
-            path.AddArc(arc, 270, 90);
-            arc.Y = rect.Bottom - diameter;
-            path.AddArc(arc, 0, 90);
-            arc.X = rect.Left;
-            path.AddArc(arc, 90, 90);
-            path.CloseFigure();
-            return path;
+            return textArea;
         }
     }
 }
