@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using BrightIdeasSoftware;
 using ElleLix;
 
 namespace DesktopDriver
@@ -18,7 +20,8 @@ namespace DesktopDriver
         /// waits until the main window shows the expected values as the SIP notifies come in, prints what each
         /// key shows as stage&lt;n&gt;.&lt;key&gt; and marks the stage done with the file stage&lt;n&gt; in the
         /// working folder, so that the test can give the stand-ins other states for the next stage.
-        /// A stage "pause=&lt;seconds&gt;" only waits. Keys: own (own status text), callstatus, displayname,
+        /// A stage "pause=&lt;seconds&gt;" only waits; a stage "dial=&lt;number&gt;" clicks the dial cell of that number's row
+        /// in the presence list (details view) and waits. Keys: own (own status text), callstatus, displayname,
         /// balloon (title|text of the last balloon a tray icon showed), &lt;number&gt; (the presence list's
         /// status icon), sfb:&lt;number&gt; (its Skype for Business icon), voicemail (rows), voicemailloads
         /// (times the list was loaded), lync (the last availability published to the Lync stand-in),
@@ -49,11 +52,28 @@ namespace DesktopDriver
                     Driver.Pump(double.Parse(expected[0][1]));
                     continue;
                 }
+                if (expected[0][0] == "dial")
+                {
+                    ClickDialCell(main, expected[0][1]);
+                    Driver.Pump(3);
+                    continue;
+                }
                 Driver.Wait(() => expected.All(e => Read(main, e[0]) == e[1]), 60);
                 foreach (string[] e in expected)
                     Driver.Say("stage" + n + "." + e[0], Read(main, e[0]));
                 File.WriteAllText("stage" + n, "");
             }
+        }
+
+        /// <summary>A left click on the dial cell of the number's row: the list raises CellClick, which the main window handles.</summary>
+        static void ClickDialCell(frmMain main, string number)
+        {
+            ObjectListView list = main.userControlPresenceList1.dlv_data;
+            main.tabControl1.SelectedTab = main.tabControl1.TabPages.Cast<TabPage>().First(t => t.Contains(list));
+            Driver.Pump(0.5);
+            OLVListItem row = list.Items.Cast<OLVListItem>().First(i => ((DataRowView)i.RowObject)["Number"].ToString() == number);
+            Rectangle cell = row.SubItems[list.Columns.IndexOf(main.userControlPresenceList1.coldialimage)].Bounds;
+            Driver.Invoke(list, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
         }
 
         static string Read(frmMain main, string key)

@@ -48,13 +48,15 @@ namespace ElleLix.Tests
             standIns.StartSip(states);
         }
 
+        /// <summary>Job 6, then job 12 from the presence list: the dial cell of colleague 203 dials 203.</summary>
         [Fact]
         public void PresenceListShowsEachStateAndItsChangeWithTheSubscriptionsChallenged()
         {
             standIns.StartSipChallenging("sip201", "201;Ready;none;;;0;0", "202;Ready;none;;;0;0", "203;On the phone;none;;;0;0", "204;Not online;none;;;0;0");
-            string install = standIns.Install("ResubTime", "5");
+            string install = standIns.Install("ResubTime", "5", "CallingDeviceName_Selected", "SIP/201-desk");
+            standIns.ClearPhoneLog();
 
-            var seen = Run(install, new[] { "own=Ready", "202=S_Idle", "203=S_Busy", "204=S_Unavailable", "then", "own=On Hold", "202=S_Unavailable", "203=S_Idle", "204=S_Idle" },
+            var seen = Run(install, new[] { "own=Ready", "202=S_Idle", "203=S_Busy", "204=S_Unavailable", "then", "own=On Hold", "202=S_Unavailable", "203=S_Idle", "204=S_Idle", "then", "dial=203" },
                 () =>
                 {
                     standIns.StopSip();
@@ -63,6 +65,7 @@ namespace ElleLix.Tests
 
             Assert.Equal(new[] { "Ready", "S_Idle", "S_Busy", "S_Unavailable" }, new[] { "own", "202", "203", "204" }.Select(k => seen["stage0." + k][0]));
             Assert.Equal(new[] { "On Hold", "S_Unavailable", "S_Idle", "S_Idle" }, new[] { "own", "202", "203", "204" }.Select(k => seen["stage1." + k][0]));
+            Assert.Contains("dial 203 from SIP/201-desk", standIns.PhoneLog);
         }
 
         [Fact]
