@@ -124,21 +124,26 @@ namespace DesktopDriver
             Driver.Say("calls.shown", Driver.Wait(() => main.userControlListCalls1.dgv_data.Rows.Count == count, 30));
         }
 
-        /// <summary>Runs the action; once a form of that type opens (a modal window the action shows), acts on it once.</summary>
+        /// <summary>
+        /// Runs the action; once a form of that type opens (a modal window the action shows, on this thread or another),
+        /// acts on it once, queued on the form's own message loop so that the UI thread is not blocked, and pumps until
+        /// the act is done.
+        /// </summary>
         static void WhenOpen(string formType, Action<Form> act, Action action)
         {
-            bool done = false;
+            bool started = false, done = false;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible);
-                if (done || form == null)
+                if (started || form == null)
                     return;
-                done = true;
-                if (form.InvokeRequired)
-                    form.Invoke(act, form);
-                else
+                started = true;
+                form.BeginInvoke((Action)(() =>
+                {
                     act(form);
+                    done = true;
+                }));
             };
             timer.Start();
             try

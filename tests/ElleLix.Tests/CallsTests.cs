@@ -67,14 +67,17 @@ namespace ElleLix.Tests
             + "passcode=phone123 keys=XFER,passcode=phone123 keys=LINE1,passcode=phone123 keys=CONF,passcode=phone123 keys=LINE1")]
         public void AttendedTransferAndConferenceSendTheDeskPhoneItsKeys(string phone, string keys)
         {
-            string install = standIns.Install("CallingDeviceName_Selected", "SIP/201-desk", "ListCallUpdateInterval", "1", "PhoneEnable", "true", "PhoneSelected", phone, "PhoneAddress", "127.0.0.1:9");
+            string install = standIns.Install("CallingDeviceName_Selected", "SIP/201-desk", "ListCallUpdateInterval", "1", "PhoneEnable", "true", "PhoneSelected", phone, "PhoneAddress", "127.0.0.1:9",
+                "SleepBtwNumberDialAndSend_CONF_Grandstream", "100");
             standIns.HangUpAll();
             standIns.ClearPhoneLog();
 
             var seen = standIns.Run(install, "DeskPhone", "205");
 
-            Assert.Equal(new[] { "True", "True" }, seen["calls.shown"]);
-            Assert.Equal(keys, string.Join(",", PhoneLines("desk phone: ").Select(l => l.Substring(12))));
+            string shown = seen.ContainsKey("calls.shown") ? string.Join(",", seen["calls.shown"]) : "";
+            string sent = string.Join(",", PhoneLines("desk phone: ").Select(l => l.Substring(12)));
+            Assert.True(shown == "True,True", "calls.shown: " + shown + "\n" + standIns.LastOutput);
+            Assert.True(sent == keys, "desk phone keys: " + sent + "\n" + standIns.LastOutput);
         }
 
         [Fact]
