@@ -902,9 +902,8 @@ namespace ElleLix
 
 
                 featureSetting();
-                // Hiding and re-showing the settings form makes it redraw after the feature
-                // changes.
-                frmSettings.Hide(); frmSettings.Show();
+                // The settings form stays open and is redrawn after the feature changes.
+                frmSettings.Refresh();
             }
             catch (Exception ex)
             {

@@ -916,7 +916,7 @@ namespace ElleLix
         {
             try
             {
-                this.frmSettings.Hide();
+                this.frmSettings.Close();
             }
             catch (Exception ex)
             {

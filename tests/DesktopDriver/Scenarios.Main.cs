@@ -100,9 +100,10 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 14, general page: an excluded number, a number pattern and start with Windows are
-        /// saved and used; then the second profile is saved; then logout and a new login read the
-        /// saved exclusion again.
+        /// Job 14, general page, in Settings opened from the header (a modal dialog): Cancel closes
+        /// it and the main window is enabled again; then an excluded number, a number pattern and
+        /// start with Windows are saved and used, and Cancel closes Settings the same way; then the
+        /// second profile is saved; then logout and a new login read the saved exclusion again.
         /// </summary>
         public static void SettingsGeneral(string[] args)
         {
@@ -113,14 +114,21 @@ namespace DesktopDriver
             Driver.Wait(() => Presence(main).Length > 0, 10);
             Driver.Say("presence", Presence(main));
             FrmSettings settings = main.frmSettings;
-            settings.Show();
-            settings.tb_exclusionNum.Text = "202";
-            Click(settings.lbl_addExclusioin);
-            settings.tb_Pattern.Text = "0#### ######";
-            Click(settings.lbl_AddPattern);
-            settings.startupCheckBox.Checked = true;
-            Click(settings.btn_Save);
-            Driver.Pump(1);
+            Control header = Driver.Get<Control>(main, "lbl_settings");
+            WhenOpen("FrmSettings", form => Click(settings.btn_Cancel), () => Click(header));
+            Driver.Say("settings.closed", !settings.Visible && main.Enabled);
+            WhenOpen("FrmSettings", form =>
+            {
+                settings.tb_exclusionNum.Text = "202";
+                Click(settings.lbl_addExclusioin);
+                settings.tb_Pattern.Text = "0#### ######";
+                Click(settings.lbl_AddPattern);
+                settings.startupCheckBox.Checked = true;
+                Click(settings.btn_Save);
+                Driver.Pump(1);
+                Click(settings.btn_Cancel);
+            }, () => Click(header));
+            Driver.Say("settings.closed", !settings.Visible && main.Enabled);
             Driver.Say("saved.ExclusionList", Saved("ExclusionList"));
             Driver.Say("saved.Mask", Saved("Mask"));
             Driver.Say("presence", Presence(main));

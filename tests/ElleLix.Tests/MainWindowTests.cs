@@ -88,6 +88,8 @@ namespace ElleLix.Tests
 
             var seen = standIns.Run(install, "SettingsGeneral");
 
+            Assert.Equal(new[] { "True", "True" }, seen["FrmSettings"]);
+            Assert.Equal(new[] { "True", "True" }, seen["settings.closed"]);
             Assert.Equal(new[] { "202,203,204", "203,204", "302" }, seen["presence"]);
             Assert.Equal("202,", seen["saved.ExclusionList"][0]);
             Assert.Equal("0#### ######,", seen["saved.Mask"][0]);
