@@ -260,12 +260,13 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 18: the tray menu, hide on close, the tray icon's double click, top-most, logout
-        /// back to the login window and a new login, then exit saving the window's bounds.
+        /// Job 18: the window where the saved bounds put it, the tray menu, hide on close, the tray icon's double click,
+        /// top-most, logout back to the login window and a new login, then exit saving the window's bounds.
         /// </summary>
         public static void Tray(string[] args)
         {
             frmMain main = Driver.Login();
+            Driver.Say("location", main.Location.X + "," + main.Location.Y);
             var menu = Driver.Get<ContextMenuStrip>(main, "contextMenuStrip1");
             Driver.Say("menu", string.Join(",", menu.Items.OfType<ToolStripMenuItem>().Where(i => i.Available).Select(i => i.Text)));
             Shows(() => Click(Driver.Get<ToolStripMenuItem>(main, "mi_Settings")), "FrmSettings");

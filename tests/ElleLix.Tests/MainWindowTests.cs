@@ -127,6 +127,7 @@ namespace ElleLix.Tests
 
             var seen = standIns.Run(install, "Tray");
 
+            Assert.Equal("100,50", seen["location"][0]);
             Assert.Equal("Open,Settings,About,Logout,Exit", seen["menu"][0]);
             Assert.Equal(new[] { "FrmSettings", "FrmAbout" }, seen["shown"]);
             Assert.Equal("False False", seen["closed"][0]);
