@@ -89,7 +89,7 @@ namespace ElleLix.Tests
             string crmName = args[0];
             standIns.StopSip();
             string install = standIns.Install("SearchContact", "true", "SelectedCRM_Popup", crmName, "ShowMiniPop", crmName == "Workbooks" ? "false" : "true",
-                "isWorkbooks_ContactsAllowed", "true", "ResubTime", "2", "CallingDeviceName_Selected", "SIP/201-desk");
+                "ResubTime", "2", "CallingDeviceName_Selected", "SIP/201-desk");
             Task<Dictionary<string, List<string>>> run = Task.Run(() => standIns.Run(install, scenario, args));
             for (int n = 0; n < calls; n++)
             {
