@@ -17,7 +17,7 @@ mono "$root/stubs/PhoneSystem/bin/PhoneSystem.exe" 8088 8089 "$root/stubs/PhoneS
 pids+=($!)
 mono "$root/stubs/Crm/bin/Crm.exe" 8090 "$root/stubs/Crm/data" > "$logs/Crm.log" 2>&1 &
 pids+=($!)
-(cd "$logs" && sipp -sf "$root/stubs/sip/notify.xml" -inf "$root/stubs/sip/states.csv" -infindex states.csv 0 \
+(cd "$logs" && exec sipp -sf "$root/stubs/sip/notify.xml" -inf "$root/stubs/sip/states.csv" -infindex states.csv 0 \
     -i 127.0.0.1 -p 5060 -t u1 -nostdin -trace_err > sipp.log 2>&1) &
 pids+=($!)
 
