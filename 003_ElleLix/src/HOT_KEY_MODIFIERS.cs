@@ -5,9 +5,6 @@ namespace ElleLix
     /// </summary>
     public enum HOT_KEY_MODIFIERS
     {
-        MOD_ALT = 1,
-        MOD_CONTROL = 2,
-        MOD_SHIFT = 4,
-        MOD_WIN = 8
+        MOD_CONTROL = 2
     }
 }

@@ -16,7 +16,7 @@ namespace ElleLix
             lbl_Message.Text = text;
             // The timer only starts when the notice is shown, so an alert that is never shown
             // does nothing.
-            timerClose.Interval = Math.Max(interval, 1) * 1000;
+            timerClose.Interval = interval * 1000;
         }
 
         private void frmAlert_Load(object sender, EventArgs e)

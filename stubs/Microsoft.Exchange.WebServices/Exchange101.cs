@@ -33,11 +33,4 @@ namespace Exchange101
             return new ExchangeService(userData.AutodiscoverUrl);
         }
     }
-
-    /// <summary>
-    /// Named only by a "using static" in Office365ContactHelper.cs; nothing in it is called.
-    /// </summary>
-    public static class ExchangeUtility
-    {
-    }
 }

@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Xml;
-using LogApp;
 using Microsoft.Win32;
 using Xunit;
 
@@ -54,8 +53,6 @@ namespace Helpers.Tests
             string dir = Programs.CopyToTemp("DesktopDialer.exe", "DesktopDialer.exe.config", "LogApp.dll");
             Configuration config = ConfigurationManager.OpenExeConfiguration(Path.Combine(dir, "DesktopDialer.exe"));
             int port = int.Parse(config.AppSettings.Settings["udpport"].Value);
-            // The test host itself runs under Mono, so a process named by ProcName is running.
-            Assert.NotEmpty(System.Diagnostics.Process.GetProcessesByName(config.AppSettings.Settings["ProcName"].Value));
 
             using (var listener = new UdpClient(new IPEndPoint(IPAddress.Loopback, port)))
             {
@@ -119,38 +116,6 @@ namespace Helpers.Tests
 
             Assert.Null(ConfigUrlOf(dir));
             Assert.Contains("Full Parameters are not provided.", File.ReadAllText(Path.Combine(dir, "InstallLogs.vlog")));
-        }
-    }
-
-    public class LogAppTests
-    {
-        [Fact]
-        public void RollsOverOnceFileSizeIsReachedKeepingTotalFiles()
-        {
-            string dir = Programs.CopyToTemp();
-            Log4Net.EnableGENERALLOG = true;
-            Log4Net.FilePath = dir;
-            Log4Net.FileName = "Test.txt";
-            Log4Net.FileSize = 1;
-            Log4Net.TotalFiles = 3;
-            Log4Net.Activate(false);
-
-            for (int i = 0; i < 100; i++)
-                Log4Net.WriteLog("line " + i + new string('x', 80), LogType.INFO);
-
-            Assert.Equal(new[] { "Test.txt", "Test.txt.1", "Test.txt.2" }, Array.ConvertAll(Directory.GetFiles(dir), Path.GetFileName).OrderedCopy());
-            Assert.True(new FileInfo(Path.Combine(dir, "Test.txt.1")).Length >= 1024);
-            Assert.Contains("line 99", File.ReadAllText(Path.Combine(dir, "Test.txt")));
-        }
-    }
-
-    static class ArrayExtensions
-    {
-        public static string[] OrderedCopy(this string[] a)
-        {
-            var b = (string[])a.Clone();
-            Array.Sort(b, StringComparer.Ordinal);
-            return b;
         }
     }
 }

@@ -89,7 +89,7 @@ namespace ElleLix.AdditionalClasses
                     {
                         MergedContactsToDir.Clear();
                     }
-                    else if (IntegrationCRM != null && MergedContactsToDir.ContainsKey(IntegrationCRM))
+                    else if (MergedContactsToDir.ContainsKey(IntegrationCRM))
                     {
                         MergedContactsToDir.Remove(IntegrationCRM);
                     }

@@ -21,11 +21,6 @@ namespace ElleLix.CRMPopups.Office365_GraphAPI
     {
         private const string GraphURL = "https://graph.microsoft.com/v1.0/";
 
-        /// <summary>
-        /// Graph accepts at most this many ids in one presence request.
-        /// </summary>
-        private const int PresenceIdsPerRequest = 650;
-
         private static readonly string[] Scopes = new string[] { "User.Read", "User.Read.All", "Contacts.Read", "Presence.Read.All", "Calendars.Read", "Calendars.Read.Shared" };
 
         private ConnectionState_Office365 connectionState = ConnectionState_Office365.Disconnected;
@@ -246,33 +241,21 @@ namespace ElleLix.CRMPopups.Office365_GraphAPI
         }
 
         /// <summary>
-        /// ids is the comma-separated list from Office365HelperCode.GetAllUsersID. They are sent
-        /// in batches of at most 650 and the answers are joined.
+        /// ids is the comma-separated list from Office365HelperCode.GetAllUsersID, sent in one request.
         /// </summary>
         public Responce_Presence GetPresences(string ids)
         {
-            Responce_Presence all = null;
+            Responce_Presence res = null;
             try
             {
-                string[] idList = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                List<Value_Presence> values = new List<Value_Presence>();
-                for (int i = 0; i < idList.Length; i += PresenceIdsPerRequest)
-                {
-                    string body = JsonConvert.SerializeObject(new { ids = idList.Skip(i).Take(PresenceIdsPerRequest).ToArray() });
-                    Responce_Presence page = JsonConvert.DeserializeObject<Responce_Presence>(httpWEbRequest("POST", GraphURL + "communications/getPresencesByUserId", body));
-                    if (page.Value != null)
-                    {
-                        values.AddRange(page.Value);
-                    }
-                }
-                all = new Responce_Presence();
-                all.Value = values.ToArray();
+                string body = JsonConvert.SerializeObject(new { ids = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries) });
+                res = JsonConvert.DeserializeObject<Responce_Presence>(httpWEbRequest("POST", GraphURL + "communications/getPresencesByUserId", body));
             }
             catch (Exception ex)
             {
                 Log4Net.WriteLog(ex.ToString(), LogType.ERROR);
             }
-            return all;
+            return res;
         }
 
         public Responce_MyCalenders GetMyCalendars()
@@ -291,7 +274,7 @@ namespace ElleLix.CRMPopups.Office365_GraphAPI
 
         /// <summary>
         /// The owner's events from now until the next calendar load (the configured interval in
-        /// minutes, at least one), in UTC.
+        /// minutes), in UTC.
         /// </summary>
         public Responce_CalenderEvents GetCalendarView_Events(string owner)
         {
@@ -299,7 +282,7 @@ namespace ElleLix.CRMPopups.Office365_GraphAPI
             try
             {
                 DateTime start = DateTime.UtcNow;
-                DateTime end = start.AddMinutes(Math.Max(1, frmMain.CalendarLoadInterval));
+                DateTime end = start.AddMinutes(frmMain.CalendarLoadInterval);
                 string url = GraphURL + "users/" + Uri.EscapeDataString(owner) + "/calendarView"
                     + "?startDateTime=" + start.ToString("yyyy-MM-ddTHH:mm:ssZ")
                     + "&endDateTime=" + end.ToString("yyyy-MM-ddTHH:mm:ssZ")
