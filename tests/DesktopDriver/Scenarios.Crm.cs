@@ -58,14 +58,14 @@ namespace DesktopDriver
                 {
                     Driver.Say("popup", "single|" + Driver.Find(popup, "lbl_ContName").Text + (Driver.Find(popup, "lbl_CreateContact").Visible ? "|create" : ""));
                     if (action == "open")
-                        CrmClick(Driver.Find(popup, "lbl_ContName"));
+                        Click(Driver.Find(popup, "lbl_ContName"));
                     if (action == "create")
-                        CrmInModal<frmCreateNewContact>(() => CrmClick(Driver.Find(popup, "lbl_CreateContact")), form =>
+                        WhenOpen("frmCreateNewContact", form =>
                         {
                             ((TextBox)Driver.Find(form, "tb_firstName")).Text = "New";
                             ((TextBox)Driver.Find(form, "tb_lastName")).Text = "Caller";
-                            CrmClick(Driver.Find(form, "btn_Create"));
-                        });
+                            Click(Driver.Find(form, "btn_Create"));
+                        }, () => Click(Driver.Find(popup, "lbl_CreateContact")));
                 }
                 if (action != "show")
                 {
@@ -82,8 +82,9 @@ namespace DesktopDriver
         /// </summary>
         static void CrmSettings(frmMain main, string crm, string crmKey)
         {
-            CrmInModal<FrmSettings>(() => CrmClick(Driver.Get<Control>(main, "lbl_settings")), settings =>
+            WhenOpen("FrmSettings", form =>
             {
+                var settings = (FrmSettings)form;
                 settings.cB_Database_CRM.SelectedItem = crm;
                 Control page = Driver.Find(settings, "userControl_" + crm + "_Settings1");
                 string[] key = crmKey.Split('@');
@@ -95,12 +96,12 @@ namespace DesktopDriver
                 Control test = Driver.Find(page, "btn_Test");
                 if (test != null)
                 {
-                    CrmClick(test);
+                    Click(test);
                     Driver.Wait(() => Driver.Find(page, "lbl_ConnectionStatus").Text.Contains("Connection"), 10);
                     Driver.Say("test", Driver.Find(page, "lbl_ConnectionStatus").Text);
                 }
-                Driver.AnswerMessageBoxes(() => CrmClick(settings.btn_SaveOffice365));
-            });
+                Driver.AnswerMessageBoxes(() => Click(settings.btn_SaveOffice365));
+            }, () => Click(Driver.Get<Control>(main, "lbl_settings")));
         }
 
         /// <summary>
@@ -138,8 +139,9 @@ namespace DesktopDriver
             frmMain main = Driver.Login();
             if (main == null)
                 return;
-            CrmInModal<FrmSettings>(() => CrmClick(Driver.Get<Control>(main, "lbl_settings")), settings =>
+            WhenOpen("FrmSettings", form =>
             {
+                var settings = (FrmSettings)form;
                 settings.cB_Database_CRM.SelectedItem = "MS Dynamics 365";
                 Control page = Driver.Find(settings, "userControl_MSDynamics365_Settings1");
                 ((TextBox)Driver.Find(page, "tb_MSDynamicDomain")).Text = args[1];
@@ -147,8 +149,8 @@ namespace DesktopDriver
                 ((TextBox)Driver.Find(page, "tb_MSDynamicPassword")).Text = args[3];
                 ((CheckBox)Driver.Find(page, "cBox_IsEnableMSDynamic")).Checked = true;
                 Driver.Say("url", Driver.Find(page, "tb_MSDynamicURL").Text);
-                Driver.AnswerMessageBoxes(() => CrmClick(settings.btn_SaveOffice365));
-            });
+                Driver.AnswerMessageBoxes(() => Click(settings.btn_SaveOffice365));
+            }, () => Click(Driver.Get<Control>(main, "lbl_settings")));
             Driver.Wait(() => CrmLog().Contains("MSDynamics365 CRM Connection Result"), 30);
             Driver.Say("connected", Driver.Get<bool>(typeof(MicrosoftDynamics365_CRMClass), "IsMicrosoftDynamics365_Connected"));
 
@@ -158,7 +160,7 @@ namespace DesktopDriver
             if (popup == null)
                 return;
             Driver.Say("popup", "single|" + Driver.Find(popup, "lbl_ContName").Text + (Driver.Find(popup, "lbl_LogCall").Visible ? "|logcall" : ""));
-            CrmClick(Driver.Find(popup, "lbl_LogCall"));
+            Click(Driver.Find(popup, "lbl_LogCall"));
             string url = null;
             Driver.Wait(() => (url = CrmOpened()) != null, 10);
             Driver.Say("opened", url);
@@ -189,27 +191,5 @@ namespace DesktopDriver
         }
 
         static readonly System.Collections.Generic.HashSet<string> crmOpenedSeen = new System.Collections.Generic.HashSet<string>();
-
-        static void CrmClick(Control control)
-        {
-            Driver.Invoke(control, "OnClick", EventArgs.Empty);
-        }
-
-        /// <summary>Runs open (which shows a modal window of type T) and does act on that window once it shows.</summary>
-        static void CrmInModal<T>(Action open, Action<T> act) where T : Form
-        {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-            open();
-            timer.Stop();
-        }
     }
 }
