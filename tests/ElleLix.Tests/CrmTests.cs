@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace ElleLix.Tests
@@ -22,14 +21,7 @@ namespace ElleLix.Tests
         public CrmStandIn()
         {
             Start("Crm", "8090 \"" + Path.Combine(StandIns.Root, "stubs", "Crm", "data") + "\"");
-            string source = Path.Combine(StandIns.Root, "stubs", "PhoneSystem", "data");
-            string data = Path.Combine(Path.GetTempPath(), "elx-" + Guid.NewGuid().ToString("N"));
-            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(data, file.Substring(source.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.WriteAllBytes(copy, File.ReadAllBytes(file));
-            }
+            string data = StandIns.CopyPhoneSystemData();
             File.WriteAllText(Path.Combine(data, "appconfig.xml"), File.ReadAllText(Path.Combine(data, "appconfig.xml")).Replace("127.0.0.1:8088", "127.0.0.1:8098"));
             Start("PhoneSystem", "8098 8099 \"" + data + "\" recent");
             StandIns.WaitFor(() => Log.Contains("crm on") && Log.Contains("phone system on"), 20);
@@ -90,19 +82,14 @@ namespace ElleLix.Tests
             standIns.StopSip();
             string install = standIns.Install("SearchContact", "true", "SelectedCRM_Popup", crmName, "ShowMiniPop", crmName == "Workbooks" ? "false" : "true",
                 "ResubTime", "2", "CallingDeviceName_Selected", "SIP/201-desk");
-            Task<Dictionary<string, List<string>>> run = Task.Run(() => standIns.Run(install, scenario, args));
-            for (int n = 0; n < calls; n++)
+            Action<string> ring = number =>
             {
-                string file = Path.Combine(install, "call" + n);
-                StandIns.WaitFor(() => File.Exists(file) || run.IsCompleted, 120);
-                if (run.IsCompleted)
-                    break;
                 standIns.StopSip();
-                standIns.StartSip("201;Ringing;early;" + File.ReadAllText(file) + ";Caller;0;0", "202;Ready;none;;;0;0", "203;Ready;none;;;0;0", "204;Ready;none;;;0;0");
-            }
+                standIns.StartSip("201;Ringing;early;" + number + ";Caller;0;0", "202;Ready;none;;;0;0", "203;Ready;none;;;0;0", "204;Ready;none;;;0;0");
+            };
             try
             {
-                return run.Result;
+                return standIns.RunInSteps(install, scenario, args, "call", Enumerable.Repeat(ring, calls).ToArray());
             }
             finally
             {

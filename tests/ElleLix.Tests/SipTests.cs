@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace ElleLix.Tests
@@ -33,13 +32,7 @@ namespace ElleLix.Tests
         /// <summary>Runs SipStates; after stage i is done, runs betweenStages[i] (e.g. gives sipp other states).</summary>
         Dictionary<string, List<string>> Run(string install, string[] stages, params Action[] betweenStages)
         {
-            Task<Dictionary<string, List<string>>> run = Task.Run(() => standIns.Run(install, "SipStates", stages));
-            for (int i = 0; i < betweenStages.Length; i++)
-            {
-                StandIns.WaitFor(() => File.Exists(Path.Combine(install, "stage" + i)) || run.IsCompleted, 120);
-                betweenStages[i]();
-            }
-            return run.Result;
+            return standIns.RunInSteps(install, "SipStates", stages, "stage", betweenStages.Select(step => (Action<string>)(file => step())).ToArray());
         }
 
         void RestartSip(params string[] states)
