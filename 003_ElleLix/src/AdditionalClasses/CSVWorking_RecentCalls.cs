@@ -164,14 +164,14 @@ namespace ElleLix.AdditionalClasses
                     // Every name here must exist after the renames above, or ToTable throws and an
                     // empty table is returned.
                     string[] arr = {DTColumnName_Time,           //Time
-                                     DTColumnName_Caller,        //Caller
+                                     DTColumnName_From,          //From
                                      DTColumnName_CallerName,    //Caller Name
-                                     DTColumnName_Called,        //Called
+                                     DTColumnName_To,            //To
                                      DTColumnName_CalledName,    //Called Name
                                      DTColumnName_Result,        //Result
-                                     DTColumnName_Duration,      //Duration
+                                     DTColumnName_Length,        //Length
 
-                                     DTColumnName_Recording      //Recording
+                                     DTColumnName_Column1        //Column1
                                 };
 
                     DataTable dataTable_To_ReadFrom = new DataTable();
