@@ -19,7 +19,7 @@ namespace ElleLix.AdditionalClasses
             {
                 ArrayList MaskFormatsList = new ArrayList(CRM_MaskFormatsList);
 
-                string Incoming_PhoneNumber = PhoneNumber.Trim();
+                string Incoming_PhoneNumber = (PhoneNumber ?? string.Empty).Trim();
 
                 if (Incoming_PhoneNumber != null && Incoming_PhoneNumber.Trim() != string.Empty)
                 {
