@@ -885,6 +885,8 @@ namespace ElleLix.CRMPopups
                     return;
                 }
 
+                PhoneNum = phone;
+
                 // The browser page is opened before the form closes. Only Freshdesk and Pipedrive
                 // open anything.
                 OpenCreateContactForm();
