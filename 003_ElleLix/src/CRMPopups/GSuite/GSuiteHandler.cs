@@ -72,17 +72,16 @@ namespace ElleLix.CRMPopups.GSuite
                 if (credential.Token.IsExpired(SystemClock.Default))
                 {
                     LogApp.Log4Net.WriteLog("UserCredential Are Expired.  Trying RefreshTokenAsync", LogApp.LogType.DefaultLog);
-                    // refreshToken is async void and is not awaited. The refresh may still be
-                    // running when the next expiry check happens, which is why a pause follows.
-                    refreshToken(credential);
+                    // The refresh is waited on here, so it has finished before the next expiry check.
+                    credential.RefreshTokenAsync(CancellationToken.None).Wait();
                 }
 
                 if (credential.Token.IsExpired(SystemClock.Default))
                 {
                     LogApp.Log4Net.WriteLog("Sleep 2s for waiting for RefreshTokenAsync", LogApp.LogType.DefaultLog);
 
-                    // This fixed two-second wait gives the background refresh time to finish
-                    // before the token is checked for the last time. The wait blocks the calling
+                    // This fixed two-second wait runs only when the refresh did not renew the
+                    // token, before it is checked for the last time. The wait blocks the calling
                     // thread.
                     Thread.Sleep(2000);
                 }
@@ -372,9 +371,8 @@ namespace ElleLix.CRMPopups.GSuite
                         String Contact_FullName = "";
                         if (Contact_OFSpecific != null)
                         {
-                            // This assumes the found contact has a Name. A null Name throws here,
-                            // and the outer catch makes the whole calendar request return null.
-                            Contact_FullName = Contact_OFSpecific.Name.FullName ?? string.Empty;
+                            // A found contact without a Name gives an empty organiser name.
+                            Contact_FullName = Contact_OFSpecific.Name != null ? (Contact_OFSpecific.Name.FullName ?? string.Empty) : string.Empty;
                             LogApp.Log4Net.WriteLog("Contact_FullName : [ " + Contact_FullName +" ] Found For Calender List Entry:  Email Address (calendarListEntry.Id) : [ " + calendarListEntry.Id + " ]", LogApp.LogType.FileLoggingWithPopUp);
                         }
                         else
