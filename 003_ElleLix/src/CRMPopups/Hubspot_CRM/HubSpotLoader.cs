@@ -327,6 +327,10 @@ namespace ElleLix.CRMPopups.Hubspot_CRM
                                         HubspotContacts.AddRange(data.Contacts);
                                     }
                                 }
+                                else
+                                {
+                                    break;
+                                }
                             }
                             catch (Exception ex)
                             {
