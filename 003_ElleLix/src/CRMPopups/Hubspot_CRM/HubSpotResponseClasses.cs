@@ -28,7 +28,7 @@ namespace ElleLix.CRMPopups.Hubspot_CRM
 				string userAgent = GenericWork.Get_UserAgent_ForWebRequest();
 				request.UserAgent = userAgent;
 
-				System.Net.HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+				using (System.Net.HttpWebResponse response = request.GetResponse() as HttpWebResponse)
 
 				// The content type must match "application/json;charset=utf-8" exactly after
 				// trimming and lowercasing; a header with a space after the semicolon, another
