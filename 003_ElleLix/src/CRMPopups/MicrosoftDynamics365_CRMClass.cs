@@ -492,6 +492,11 @@ namespace ElleLix.CRMPopups
 
                 List<GenericContactUser> tempList = SearchContactFromMicrosoftDynamics365_All();                                
                 GetListOf_MicrosoftDynamics365_Contacts = tempList;
+                if (tempList == null)
+                {
+                    Log4Net.WriteLog("MicrosoftDynamics365 Contacts could not be loaded. Keeping the previous list.", LogApp.LogType.Trace);
+                    return mergedContactList;
+                }
 
                 // The lock needs a non-null list. StartCRM creates one before the timer starts.
                 // The field is replaced by a copy, not changed in place.
@@ -544,7 +549,7 @@ namespace ElleLix.CRMPopups
                 ar.Add("address3_telephone2");
                 ar.Add("address3_telephone3");
                 // If the query fails, a null collection is returned, and the Count check below
-                // throws. The catch then returns an empty list.
+                // throws. The catch then returns null, so the caller keeps its loaded list.
                 entityCollection = GetEntityCollection_All(_service, SearchEntityTypes.Contacts, ar, new ColumnSet(true));
 
                 if (entityCollection.Entities.Count > 0)
@@ -561,7 +566,7 @@ namespace ElleLix.CRMPopups
                 Log4Net.WriteLog(ex.ToString(), LogApp.LogType.Error);
             }
 
-            return contactList;
+            return null;
         }
 
         static EntityCollection GetEntityCollection_All(IOrganizationService service, SearchEntityTypes entityName, ArrayList attributeName, ColumnSet cols)
