@@ -105,11 +105,10 @@ namespace ElleLix.CRMPopups.Office365_GraphAPI
 
                         try
                         {
-                            // Matches the first user whose DisplayName contains the row name, so a
-                            // short name can match a longer one. A row with an empty name matches
-                            // the first user. First throws when nothing matches, and that
-                            // exception is swallowed to leave _teamUser null.
-                            _teamUser = userList.First(u => u.DisplayName.Contains(_name));
+                            // Matches the first user whose DisplayName equals the row name. A row
+                            // with an empty name matches no user. First throws when nothing matches,
+                            // and that exception is swallowed to leave _teamUser null.
+                            _teamUser = userList.First(u => _name.Length > 0 && u.DisplayName != null && u.DisplayName.Trim() == _name);
 
 
                         }
