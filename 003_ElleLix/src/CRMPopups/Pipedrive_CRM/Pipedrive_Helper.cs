@@ -97,9 +97,9 @@ namespace ElleLix.CRMPopups.Pipedrive_CRM
                 string UserAgent = AdditionalClasses.GenericWork.Get_UserAgent_ForWebRequest();
                 httpWebRequest.UserAgent = UserAgent;
 
-                // The body is encoded as ASCII, so any character outside ASCII becomes '?'.
+                // The body is encoded as UTF-8.
                 // ContentLength must match this byte count.
-                byte[] bytes = System.Text.Encoding.ASCII.GetBytes(_Data);
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(_Data);
 
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.ContentLength = bytes.Length;
