@@ -54,6 +54,8 @@ namespace ElleLix.Office365
                                         tableskypecontactsPending.Add(o365User.UserPrincipalName, o365User);
                                     }
                                     contactMgr.BeginSearch(o365User.UserPrincipalName, (ar) => {
+                                      try
+                                      {
                                        
                                         var  searchResult = contactMgr.EndSearch(ar);
                                         // The entry is removed before results are examined, so a
@@ -95,6 +97,15 @@ namespace ElleLix.Office365
 
                                             }
                                         }
+                                      }
+                                      catch (Exception ex)
+                                      {
+                                          lock (tableskypecontactsPending)
+                                          {
+                                              tableskypecontactsPending.Remove(o365User.UserPrincipalName);
+                                          }
+                                          LogApp.Log4Net.WriteLog(ex.ToString(), LogApp.LogType.Error);
+                                      }
                                     }, o365User.UserPrincipalName); ;
                                 }
                             }
