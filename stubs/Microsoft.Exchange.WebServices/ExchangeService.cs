@@ -62,6 +62,8 @@ namespace Microsoft.Exchange.WebServices.Data
         public ItemView(int pageSize)
         {
         }
+
+        public int Offset { get; set; }
     }
 
     public class Folder

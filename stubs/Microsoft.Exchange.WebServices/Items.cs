@@ -13,11 +13,13 @@ namespace Microsoft.Exchange.WebServices.Data
 
     public class FindItemsResults<TItem> : IEnumerable<TItem> where TItem : Item
     {
-        private readonly List<TItem> items = new List<TItem>();
+        public Collection<TItem> Items { get; } = new Collection<TItem>();
+
+        public bool MoreAvailable { get; }
 
         public IEnumerator<TItem> GetEnumerator()
         {
-            return items.GetEnumerator();
+            return Items.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -44,16 +46,21 @@ namespace Microsoft.Exchange.WebServices.Data
         EmailAddress1
     }
 
+    public class EmailAddress
+    {
+        public string Address { get; }
+    }
+
     public class EmailAddressDictionary
     {
-        private readonly Dictionary<EmailAddressKey, string> entries = new Dictionary<EmailAddressKey, string>();
+        private readonly Dictionary<EmailAddressKey, EmailAddress> entries = new Dictionary<EmailAddressKey, EmailAddress>();
 
         public bool Contains(EmailAddressKey key)
         {
             return entries.ContainsKey(key);
         }
 
-        public string this[EmailAddressKey key] => entries[key];
+        public EmailAddress this[EmailAddressKey key] => entries[key];
     }
 
     public enum PhoneNumberKey

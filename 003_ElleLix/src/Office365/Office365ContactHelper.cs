@@ -53,11 +53,18 @@ namespace ElleLix.Office365
                 // two folders share the display name, and returns null if none match. The next
                 // line then throws NullReferenceException, which the outer catch logs.
                 var contactFolder = service.FindFolders(new FolderId(WellKnownFolderName.Root), new FolderView(500)).Folders.SingleOrDefault(x => x.DisplayName == "AllContacts");
-                // The page size equals the folder's TotalCount, so one FindItems call returns
-                // every item. A count of zero gives an empty view.
+                // The page size equals the folder's TotalCount, but the server may cap each
+                // FindItems call, so pages are read until no more are available. A count of zero gives an empty view.
                 ItemView view1 = new ItemView(contactFolder.TotalCount);
 
-                FindItemsResults<Item> findResults1 = service.FindItems(contactFolder.Id, view1);
+                List<Item> findResults1 = new List<Item>();
+                FindItemsResults<Item> page;
+                do
+                {
+                    page = service.FindItems(contactFolder.Id, view1);
+                    findResults1.AddRange(page.Items);
+                    view1.Offset += page.Items.Count;
+                } while (page.MoreAvailable && page.Items.Count > 0);
 
                 foreach (Item item in findResults1)
                 {
@@ -75,7 +82,7 @@ namespace ElleLix.Office365
                             // for presence lookup.
                             if (contact.EmailAddresses.Contains(EmailAddressKey.EmailAddress1))
                             {
-                                contactUser.UserPrincipalName = (contact.EmailAddresses[EmailAddressKey.EmailAddress1]).ToString();
+                                contactUser.UserPrincipalName = (contact.EmailAddresses[EmailAddressKey.EmailAddress1]).Address;
                             }
 
                             PhoneNumberDictionary phones = (PhoneNumberDictionary)contact.PhoneNumbers;
@@ -151,7 +158,14 @@ namespace ElleLix.Office365
                 var contactFolder = fileFolderFindResults.Folders.SingleOrDefault(x => x.DisplayName == "AllContacts");
                 ItemView view1 = new ItemView(contactFolder.TotalCount);
 
-                FindItemsResults<Item> findResults1 = service.FindItems(contactFolder.Id, view1);
+                List<Item> findResults1 = new List<Item>();
+                FindItemsResults<Item> page;
+                do
+                {
+                    page = service.FindItems(contactFolder.Id, view1);
+                    findResults1.AddRange(page.Items);
+                    view1.Offset += page.Items.Count;
+                } while (page.MoreAvailable && page.Items.Count > 0);
 
                 foreach (Item item in findResults1)
                 {
@@ -165,7 +179,7 @@ namespace ElleLix.Office365
 
                             if (contact.EmailAddresses.Contains(EmailAddressKey.EmailAddress1))
                             {
-                                contactUser.UserPrincipalName = (contact.EmailAddresses[EmailAddressKey.EmailAddress1]).ToString();
+                                contactUser.UserPrincipalName = (contact.EmailAddresses[EmailAddressKey.EmailAddress1]).Address;
                                 // Every contact with a first email address is added as a required
                                 // attendee for the availability request below.
                                 attendees.Add(new AttendeeInfo()
