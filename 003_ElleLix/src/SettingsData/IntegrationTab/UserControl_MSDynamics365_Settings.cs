@@ -79,14 +79,14 @@ namespace ElleLix.SettingsData.IntegrationTab
                     str2 = "http://";
                 }
 
-                var num = 0;
+                var num = str.Length;
                 if (str.Contains("/XRMServices"))
                 {
                     num = str.IndexOf("/XRMServices");
                 }
 
-                // Without "/XRMServices" nothing is removed, so the whole stored value is appended
-                // after the domain.
+                // Without "/XRMServices" the whole stored value is removed, so only the domain
+                // is used.
                 str = str.Remove(0, num);
                 str = str2 + textBox.Text.Trim() + str;
                 tb_MSDynamicURL.Text = str;
