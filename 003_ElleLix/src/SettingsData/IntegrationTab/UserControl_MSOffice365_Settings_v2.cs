@@ -126,6 +126,7 @@ namespace ElleLix.SettingsData.IntegrationTab
                 else
                 {
                     log.Log4Net.WriteLog("Empty Fields are not Valid For Office 365 Connection.", log.LogType.CONSOLE_ONLY);
+                    Stop_ConnectionStatusTimer();
                     SetConnectionStatusText(false, "Connection failed.");
                 }
             }
@@ -217,14 +218,14 @@ namespace ElleLix.SettingsData.IntegrationTab
                         {
                             // query...
                             O365.ConnectionState_Office365 state = frmMain.office365_Controller.GetConnectionState();
-                            SetConnectedStatus();   
+                            this.Invoke((MethodInvoker)SetConnectedStatus);
 
                             // Polling ends on any state other than Connecting, including Connected
                             // and Disconnected.
                             if (state != O365.ConnectionState_Office365.Connecting)
                             {
                                 // stop timer
-                                Stop_ConnectionStatusTimer();
+                                this.Invoke((MethodInvoker)Stop_ConnectionStatusTimer);
                             }
                         }
                     }
