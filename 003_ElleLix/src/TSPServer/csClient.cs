@@ -73,17 +73,17 @@ namespace ElleLix.TSPServer
                         MessageType _MessageType = (MessageType)stream.ReadByte();
 
                         // we need to wait a bit for the bytes to appear in the stream
-                        while (!stream.DataAvailable) Thread.Sleep(2);
+                        WaitForData(stream);
 
                         // read length
                         byte[] bLength = new byte[2];
                         bLength[0] = (byte)stream.ReadByte();
 
-                        while (!stream.DataAvailable) Thread.Sleep(2);
+                        WaitForData(stream);
 
                         bLength[1] = (byte)stream.ReadByte();
 
-                        while (!stream.DataAvailable) Thread.Sleep(2);
+                        if (BitConverter.ToInt16(bLength, 0) > 0) WaitForData(stream);
 
                         // allocate a string
                         byte[] MessageString = new byte[BitConverter.ToInt16(bLength, 0)];
@@ -92,7 +92,7 @@ namespace ElleLix.TSPServer
                         // byte waits for data before it is read.
                         for (int i = 0; i < MessageString.Length; i++)
                         {
-                            while (!stream.DataAvailable) Thread.Sleep(2);
+                            WaitForData(stream);
                             MessageString[i] = (byte)stream.ReadByte();
                         }
 
@@ -115,6 +115,17 @@ namespace ElleLix.TSPServer
 
             Client = null;
             IsRunning = false;
+        }
+
+        private void WaitForData(NetworkStream stream)
+        {
+            while (!stream.DataAvailable)
+            {
+                if (!IsRunning || Client == null || !Client.Connected ||
+                    (Client.Client.Poll(0, SelectMode.SelectRead) && Client.Available == 0))
+                    throw new IOException("Connection closed while reading a message.");
+                Thread.Sleep(2);
+            }
         }
 
         #region Send Message
