@@ -31,6 +31,7 @@ namespace ElleLix.TSPServer
         /// outstanding.
         /// </summary>
         public int LastRingCallID = 0;
+        private string LastRingDevice;
 
         private Hashtable tableClient = new Hashtable();
 
@@ -198,7 +199,7 @@ namespace ElleLix.TSPServer
                     {
                         // A hang-up message has three fields: type, device and call ID, e.g.
                         // "HANGUP,201,17".
-                        string eventMsgH = CallTypes.HANGUP + "," + device + "," + LastRingCallID;
+                        string eventMsgH = CallTypes.HANGUP + "," + LastRingDevice + "," + LastRingCallID;
 
                         foreach (DictionaryEntry de in tableClient)
                         {
@@ -212,6 +213,7 @@ namespace ElleLix.TSPServer
                     // This must be set before the delayed hang-up thread starts, because that
                     // thread compares its own call ID with this value.
                     LastRingCallID = CALLID;
+                    LastRingDevice = device;
                     foreach (DictionaryEntry de in tableClient)
                     {
                         try {
