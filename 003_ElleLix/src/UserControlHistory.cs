@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -70,7 +71,7 @@ namespace ElleLix
             try
             {
                 (dgv_data.DataSource as DataTable).DefaultView.RowFilter = string.Format(
-                    "Time LIKE '{0}%' OR Time LIKE '% {0}%' OR From LIKE '{0}%' OR To LIKE '{0}%' OR Length LIKE '{0}%' OR Result = '{0}%'",
+                    "Time LIKE '{0}%' OR Time LIKE '% {0}%' OR From LIKE '{0}%' OR To LIKE '{0}%' OR Length LIKE '{0}%' OR Result LIKE '{0}%'",
                     EscapeFilterValue(searchTextBox.Text));
             }
             catch (Exception ex)
@@ -357,7 +358,7 @@ namespace ElleLix
                 var ID = Regex.Replace((string) idObj, "[/: ]", "");
                 // Output is stopped only when this row is the one playing. The sleep gives the
                 // polling loop in handlePlayer time to see the state change and exit.
-                if (waveOut != null && ID.Trim().Equals(PlayingFileName.Trim()))
+                if (waveOut != null && ID.Trim().ToLower().Equals(PlayingFileName.Trim().ToLower()))
                 {
                     waveOut.Stop();
                     Thread.Sleep(50);
@@ -425,6 +426,9 @@ namespace ElleLix
                     // row Paused sends handlePlayer into the branch that seeks to its saved
                     // position.
                     UpdatePlayerImageOnStop(ID);
+                    string playingKey = rowDataHT.Keys.FirstOrDefault(k => k.Trim().ToLower() == PlayingFileName.Trim().ToLower());
+                    if (playingKey != null)
+                        rowDataHT[playingKey].lastState = PlaybackState.Paused;
                     PlayingFileName = string.Empty;
                     waveOut.Pause();
                     rowDataHT[ID].lastState = PlaybackState.Paused;
@@ -473,6 +477,10 @@ namespace ElleLix
             }
             catch (Exception ex)
             {
+                Log4Net.WriteLog(ex.ToString(), LogType.Error);
+                UpdatePlayerImageOnStop(id);
+                PlayingFileName = string.Empty;
+                UpdateCursor(Cursors.Default);
             }
         }
 
