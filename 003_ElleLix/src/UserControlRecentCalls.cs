@@ -365,7 +365,7 @@ namespace ElleLix
                 // The id is normalised the same way as the keys built in DataBindingComplete so
                 // that the rowDataHT lookup matches.
                 string id = Regex.Replace((string)idObj, "[/: ]", "");
-                if (waveOut != null && id.Trim().Equals(PlayingFileName.Trim()))
+                if (waveOut != null && id.Trim().ToLower().Equals(PlayingFileName.Trim()))
                 {
                     waveOut.Stop();
                     Thread.Sleep(50);
@@ -437,6 +437,9 @@ namespace ElleLix
                 else
                 {                    
                     UpdatePlayerImageOnStop(id);
+                    string playingKey = rowDataHT.Keys.FirstOrDefault(k => k.Trim().ToLower() == PlayingFileName.Trim().ToLower());
+                    if (playingKey != null)
+                        rowDataHT[playingKey].lastState = PlaybackState.Paused;
                     PlayingFileName = string.Empty;
                     waveOut.Pause();
                     // Marking the requested row as Paused sends handlePlayer to the resume branch,
