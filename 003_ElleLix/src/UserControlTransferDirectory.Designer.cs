@@ -162,8 +162,10 @@ namespace ElleLix
         {
             try
             {
-                Image image = Resources.peerbg;
-                e.Graphics.DrawImage(image, e.RowBounds);
+                using (Image image = Resources.peerbg)
+                {
+                    e.Graphics.DrawImage(image, e.RowBounds);
+                }
             }
             catch
             {
