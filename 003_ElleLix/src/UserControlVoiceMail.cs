@@ -237,7 +237,7 @@ namespace ElleLix
                 // The device is stopped only if this row is the one playing, but the row's state
                 // is reset to Stopped at 0 in every case. An unknown id throws at the lookup, and
                 // the exception is logged.
-                if (this.waveOut != null && id.Trim().Equals(this.PlayingFileName.Trim()))
+                if (this.waveOut != null && id.Trim().Equals(this.PlayingFileName.Trim(), StringComparison.OrdinalIgnoreCase))
                 {
                     this.waveOut.Stop();
                     Thread.Sleep(50);
@@ -314,10 +314,17 @@ namespace ElleLix
                 {
                     // Another message is playing. The shared player is paused before the new row
                     // is started.
-                    this.UpdatePlayerImageOnStop(index);
+                    string playingId = this.PlayingFileName.Trim().ToLower();
+                    this.UpdatePlayerImageOnStop(playingId);
                     this.PlayingFileName = string.Empty;
                     this.waveOut.Pause();
-                    this.rowDataHT[index].lastState = NAudio.Wave.PlaybackState.Paused;
+                    foreach (CSRowData playing in this.rowDataHT.Values)
+                    {
+                        if (playing.ID.Trim().ToLower() == playingId)
+                        {
+                            playing.lastState = NAudio.Wave.PlaybackState.Paused;
+                        }
+                    }
                     rowData.lastState = NAudio.Wave.PlaybackState.Paused;
                     setPlayer(curtemppath, path, index, rowData);
 
@@ -369,6 +376,9 @@ namespace ElleLix
             {
 
                 Log4Net.WriteLog(ex.ToString(), LogType.ERROR);
+                this.UpdatePlayerImageOnStop(id);
+                this.PlayingFileName = string.Empty;
+                UpdateCursor(Cursors.Default);
             }
         }
         public void handlePlayer(CSRowData rowData, string temppath)
