@@ -75,8 +75,8 @@ namespace ElleLix
         {
             try
             {
-                Image img = Properties.Resources.peerbg;
-                e.Graphics.DrawImage(img, e.RowBounds);
+                using (Image img = Properties.Resources.peerbg)
+                    e.Graphics.DrawImage(img, e.RowBounds);
             }
             catch
             {/*dont console*/}
