@@ -665,8 +665,8 @@ namespace ElleLix
                     WorkbookData_GetAndLoad workbookData_GetAndLoad = new WorkbookData_GetAndLoad(this);
                     List<GenericContactUser> users = workbookData_GetAndLoad.GetWorkbookData();
                     // The workbook data is fetched even when contacts are not allowed. In that
-                    // case only the result is discarded. No loaded flag is set here, so each pass
-                    // fetches and appends again.
+                    // case only the result is discarded. GetWorkbookData sets the loaded flag, so
+                    // later passes get an empty list and append nothing again.
                     if (WorkbookData_GetAndLoad.isWorkbooks_ContactsAllowed && users != null && users.Count > 0)
                     {
                         userList.AddRange(users);
@@ -729,6 +729,8 @@ namespace ElleLix
                 {
                     return string.Compare(x.DisplayName, y.DisplayName);
                 });
+                lock (DTLocker)
+                {
                 foreach (var u in userList)
                 {
                     if (u.getContactNumbers() != null && u.getContactNumbers().Count > 0)
@@ -762,6 +764,7 @@ namespace ElleLix
                 }
                 DataTable dt = ContactsMerger.mergeContactsData(ContactsMerger.MergedContactsToDir, dt_DirectoryTable, dt_Contacts);
                 updateDirectoryForm(dt);
+                }
             }
             catch (Exception ex)
             {
