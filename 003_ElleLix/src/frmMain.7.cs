@@ -205,22 +205,22 @@ namespace ElleLix
                     try
                     {
                         retVar = Regex.Replace(retVar, @"[^0-9]", "");
-                        // val is what gets formatted below. retVar is trimmed inside the loop, but
-                        // val is never changed, so the trimmed value does not affect the formatted
-                        // number.
+                        // val confirms the digits parse. Each pattern below formats only the last
+                        // digits of retVar that fit its placeholders.
                         long val = long.Parse(retVar);
                         foreach (string pattern in this.frmSettings.lb_PatternList.Items)
                         {
                             // The count of '#' placeholders is the pattern's digit width. For
                             // example, "(###) ###-####" gives 10.
                             int length = pattern.Split('#').Length - 1;
-                            if (retVar.Length >= length)
-                                retVar = retVar.Substring(retVar.Length - length);
+                            string digits = retVar;
+                            if (length > 0 && digits.Length >= length)
+                                digits = digits.Substring(digits.Length - length);
 
                             // Custom numeric formatting fills the '#' slots from the right. For
                             // example, val 2125551234 with "(###) ###-####" gives "(212)
                             // 555-1234".
-                            string newNo = string.Format("{0:" + pattern + "}", val);
+                            string newNo = string.Format("{0:" + pattern + "}", long.Parse(digits));
                             str = "[MobileTelephoneNumber]='" + newNo + "' or [BusinessTelephoneNumber]='" + newNo + "'" + "or [Business2TelephoneNumber]='" + newNo + "'" + "or [HomeTelephoneNumber]='" + newNo + "'" + "or [Home2TelephoneNumber]='" + newNo + "'";
                             conItm = (ContactItem)Folder_Contacts.Items.Find(String.Format(str));
                             if (conItm != null)
@@ -298,11 +298,11 @@ namespace ElleLix
                         // A repeat notify for the same caller name and number is ignored, so
                         // lookups and popups fire only once per call. The values are cleared on
                         // "ready".
-                        if (LastCallerName.Trim().ToUpper() != data.Entity.Trim().ToUpper()
+                        if (LastCallerName.Trim().ToUpper() != (data.Entity ?? "").Trim().ToUpper()
                             || LastCallerNumber.Trim().ToUpper() != data.OtherExtension.Trim().ToUpper())
                         {
                             LastCallerNumber = data.OtherExtension;
-                            LastCallerName = data.Entity;
+                            LastCallerName = data.Entity ?? "";
 
                             lbl_UserStatus.Text = "Ringing";
                             lbl_displayname.Text = data.Entity;
