@@ -621,6 +621,7 @@ namespace ElleLix
                         {
                             flag = true;
                         }
+                        response.Close();
                     }
                 }
             }
@@ -676,6 +677,7 @@ namespace ElleLix
                         {
                             // When the response is not CSV, the voicemail grid is emptied in place
                             // and the search filter and play icon are reapplied.
+                            this.Invoke((MethodInvoker)(() => {
                             if (userControlVoiceMail1.dgv_data.DataSource != null)
                             {
                                 (userControlVoiceMail1.dgv_data.DataSource as DataTable).Rows.Clear();
@@ -686,6 +688,7 @@ namespace ElleLix
                                     userControlVoiceMail1.UpdatePlayerImageOnStart(userControlVoiceMail1.PlayingFileName);
                                 }
                             }
+                            }));
                         }
                 }
                 catch (Exception ex)
@@ -843,7 +846,8 @@ namespace ElleLix
             {
                 if (frmSettings.lb_exclusionList.SelectedIndex >= 0)
                 {
-                    frmSettings.lb_exclusionList.GetItemText(frmSettings.lb_exclusionList.SelectedIndex);
+                    string item = frmSettings.lb_exclusionList.GetItemText(frmSettings.lb_exclusionList.SelectedItem).Trim();
+                    exclusionList = string.Join("", exclusionList.Split(',').Where(s => s.Trim().Length > 0 && s.Trim() != item).Select(s => s + ",").ToArray());
                     frmSettings.lb_exclusionList.Items.RemoveAt(frmSettings.lb_exclusionList.SelectedIndex);
                 }
             }
@@ -914,14 +918,16 @@ namespace ElleLix
             try
             {
                 isRefresh = true;
-                this.Cursor = Cursors.WaitCursor;
-                refreshIcon_SetEnable(false);
+                this.Invoke((MethodInvoker)(() => {
+                    this.Cursor = Cursors.WaitCursor;
+                    refreshIcon_SetEnable(false);
+                }));
 
                 ArrayList ar = new ArrayList();
                 // The services are looked up by the login's selected service id in ar[0].
                 ar.Add(frmLogin.selectedservice);
 
-                TabPage sender1 = tabControl1.SelectedTab;
+                TabPage sender1 = (TabPage)this.Invoke(new Func<TabPage>(() => tabControl1.SelectedTab));
                 if (sender1 == tabPageVoiceMail)
                 {
                     GetMessages(ar);
@@ -975,8 +981,10 @@ namespace ElleLix
                 }
                 // The cursor and icons are restored only on the normal path. After an exception
                 // they stay in the wait and disabled state.
-                this.Cursor = Cursors.Default;
-                refreshIcon_SetEnable(true);
+                this.Invoke((MethodInvoker)(() => {
+                    this.Cursor = Cursors.Default;
+                    refreshIcon_SetEnable(true);
+                }));
 
                 return;
             }
