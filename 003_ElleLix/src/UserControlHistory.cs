@@ -181,9 +181,9 @@ namespace ElleLix
         {
             try
             {
-                var img = Resources.peerbg;
                 // Paints the background image across the whole row before its cells draw.
-                e.Graphics.DrawImage(img, e.RowBounds);
+                using (var img = Resources.peerbg)
+                    e.Graphics.DrawImage(img, e.RowBounds);
             }
             catch
             {

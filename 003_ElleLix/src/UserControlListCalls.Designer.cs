@@ -406,8 +406,8 @@ namespace ElleLix
         {
             try
             {
-                Image image = ElleLix.Properties.Resources.peerbg;
-                e.Graphics.DrawImage(image, e.RowBounds);
+                using (Image image = ElleLix.Properties.Resources.peerbg)
+                    e.Graphics.DrawImage(image, e.RowBounds);
             }
             catch (Exception ex)
             {

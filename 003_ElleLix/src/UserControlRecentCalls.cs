@@ -169,8 +169,8 @@ namespace ElleLix
             try
             {
                 // The background image is drawn under every row before its cells paint.
-                Image rowBackground = Resources.peerbg;
-                e.Graphics.DrawImage(rowBackground, e.RowBounds);
+                using (Image rowBackground = Resources.peerbg)
+                    e.Graphics.DrawImage(rowBackground, e.RowBounds);
             }
             catch (Exception ex)
             {

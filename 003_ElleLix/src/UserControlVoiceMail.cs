@@ -164,8 +164,8 @@ namespace ElleLix
         {
             try
             {
-                Image myImage = ElleLix.Properties.Resources.peerbg;
-                e.Graphics.DrawImage(myImage, e.RowBounds);
+                using (Image myImage = ElleLix.Properties.Resources.peerbg)
+                    e.Graphics.DrawImage(myImage, e.RowBounds);
             }
             catch (Exception ex)
             {
