@@ -17,8 +17,8 @@ namespace DesktopDriver
         /// call&lt;n&gt; in the working folder holds the number, for the test to make the SIP stand-in send it; prints
         /// the pop-up (popup=single|name or multiple|names, or Workbooks' displayname=) and does the action:
         /// open (clicks the contact's name, in the list pop-up the second row's; opened=the URL the code hands to
-        /// the browser) or create (Create contact, through the new-contact window for Freshdesk and Pipedrive;
-        /// opened=the new contact's URL).
+        /// the browser) or create (Create contact, through the new-contact window for Freshdesk and Pipedrive, where
+        /// "number:create:other" types other into its phone box; opened=the new contact's URL).
         /// </summary>
         public static void CrmCalls(string[] args)
         {
@@ -35,7 +35,8 @@ namespace DesktopDriver
 
             for (int n = 3; n < args.Length; n++)
             {
-                string number = args[n].Split(':')[0], action = args[n].Split(':')[1];
+                string[] step = args[n].Split(':');
+                string number = step[0], action = step[1];
                 File.WriteAllText("call" + (n - 3), number);
                 if (crm == "Workbooks")
                 {
@@ -64,6 +65,8 @@ namespace DesktopDriver
                         {
                             ((TextBox)Driver.Find(form, "tb_firstName")).Text = "New";
                             ((TextBox)Driver.Find(form, "tb_lastName")).Text = "Caller";
+                            if (step.Length > 2)
+                                ((TextBox)Driver.Find(form, "tb_Phone")).Text = step[2];
                             Click(Driver.Find(form, "btn_Create"));
                         }, () => Click(Driver.Find(popup, "lbl_CreateContact")));
                 }

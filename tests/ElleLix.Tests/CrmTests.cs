@@ -127,12 +127,12 @@ namespace ElleLix.Tests
         [Fact]
         public void FreshdeskTestsTheKeyPopsUpContactsOpensAndCreatesThem()
         {
-            var seen = RunCalls("CrmCalls", 3, "Freshdesk", "crm-key-1@acme", "Ann Lee", "+441234567890:open", "02079460001:open", "07700900992:create");
+            var seen = RunCalls("CrmCalls", 3, "Freshdesk", "crm-key-1@acme", "Ann Lee", "+441234567890:open", "02079460001:open", "07700900992:create:07700900994");
 
             Assert.Equal("* Connection successful.", seen["test"][0]);
             Assert.Equal("1", seen["directory"][0]);
             Assert.Equal(new[] { "single|Ann Lee", "multiple|Ben Cole,Cat Dunn", "single|Contact not found.|create" }, seen["popup"]);
-            Assert.Equal(new[] { "http://127.0.0.1:8090/freshdesk/acme/a/contacts/101", "http://127.0.0.1:8090/freshdesk/acme/a/contacts/103", "http://127.0.0.1:8090/freshdesk/acme/a/contacts/" + CreatedId("New Caller 07700900992") }, seen["opened"]);
+            Assert.Equal(new[] { "http://127.0.0.1:8090/freshdesk/acme/a/contacts/101", "http://127.0.0.1:8090/freshdesk/acme/a/contacts/103", "http://127.0.0.1:8090/freshdesk/acme/a/contacts/" + CreatedId("New Caller 07700900994") }, seen["opened"]);
         }
 
         [Fact]

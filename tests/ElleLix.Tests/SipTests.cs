@@ -131,17 +131,19 @@ namespace ElleLix.Tests
             return type + ":" + Encoding.ASCII.GetString(reader.ReadBytes(length));
         }
 
-        [Fact]
-        public void OutlookPopupShowsTheCallersNameFoundWithANumberPattern()
+        [Theory]
+        [InlineData("07700900123")]
+        [InlineData("+447700900123")]
+        public void OutlookPopupShowsTheCallersNameFoundWithANumberPattern(string caller)
         {
-            standIns.StartSip(Ringing);
+            standIns.StartSip("201;Busy;early;" + caller + ";Dave Dunn;0;0");
             string install = standIns.Install("SearchContact", "true", "SelectedCRM_Popup", "Outlook", "ShowMiniPop", "true", "Mask", "(###) ###-####");
             File.WriteAllText(Path.Combine(install, "outlook.xml"), "<Contacts><ContactItem FirstName=\"Olivia\" LastName=\"Otter\" BusinessTelephoneNumber=\"(770) 090-0123\"/></Contacts>");
 
-            var seen = Run(install, new[] { "displayname=Olivia Otter", "balloon=Olivia Otter|Incoming call from 07700900123" });
+            var seen = Run(install, new[] { "displayname=Olivia Otter", "balloon=Olivia Otter|Incoming call from " + caller });
 
             Assert.Equal("Olivia Otter", seen["stage0.displayname"][0]);
-            Assert.Equal("Olivia Otter|Incoming call from 07700900123", seen["stage0.balloon"][0]);
+            Assert.Equal("Olivia Otter|Incoming call from " + caller, seen["stage0.balloon"][0]);
         }
 
         [Fact]
