@@ -1,4 +1,4 @@
-// Stand-in for the CRM web services that 003_ElleLix (Desktop.exe) calls (HubSpot, Pipedrive,
+// Stand-in for the CRM web services that ElleLix (Desktop.exe) calls (HubSpot, Pipedrive,
 // Freshdesk, Workbooks), used to run it on this machine. Not part of the product.
 //
 //   mono Crm.exe [port=8090] [dataFolder=<exe>/../data]

@@ -1,4 +1,4 @@
-// A plain stand-in for the Google Calendar API v3 client (Google.Apis.Calendar.v3), used by 003_ElleLix.
+// A plain stand-in for the Google Calendar API v3 client (Google.Apis.Calendar.v3), used by ElleLix.
 // Google's services cannot be reached here: Execute throws, as the real one does when the connection fails.
 using System;
 using System.Net.Http;

@@ -1,4 +1,4 @@
-// A plain stand-in for the Google Calendar API v3 client (Google.Apis.Calendar.v3.Data), used by 003_ElleLix.
+// A plain stand-in for the Google Calendar API v3 client (Google.Apis.Calendar.v3.Data), used by ElleLix.
 // The data the calendar requests return; with Google out of reach they are never filled.
 using System.Collections.Generic;
 

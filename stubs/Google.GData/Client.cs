@@ -1,4 +1,4 @@
-// A plain stand-in for the Google Data (GData) .NET client (Google.GData.Client), used by 003_ElleLix.
+// A plain stand-in for the Google Data (GData) .NET client (Google.GData.Client), used by ElleLix.
 using System.Collections.Generic;
 
 namespace Google.GData.Client

@@ -1,4 +1,4 @@
-// A plain stand-in for the Google Data (GData) .NET client (Google.GData.Contacts, Google.Contacts), used by 003_ElleLix.
+// A plain stand-in for the Google Data (GData) .NET client (Google.GData.Contacts, Google.Contacts), used by ElleLix.
 // Google's contacts feed cannot be reached here: ContactsRequest.Get throws, as the real one does when the
 // request fails.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// A plain stand-in for the Google Data (GData) .NET client (Google.GData.Extensions), used by 003_ElleLix.
+// A plain stand-in for the Google Data (GData) .NET client (Google.GData.Extensions), used by ElleLix.
 namespace Google.GData.Extensions
 {
     public class Name

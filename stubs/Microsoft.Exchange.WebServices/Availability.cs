@@ -1,4 +1,4 @@
-// A plain stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data), used by 003_ElleLix.
+// A plain stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data), used by ElleLix.
 // The free/busy request and its results; with no server the results are never filled.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Plain stand-ins for the helper types of the "Exchange 101" EWS code samples (namespace Exchange101),
-// used by 003_ElleLix's Office365ContactHelper. There is no Exchange server here.
+// used by ElleLix's Office365ContactHelper. There is no Exchange server here.
 using System;
 using System.Net;
 using Microsoft.Exchange.WebServices.Data;

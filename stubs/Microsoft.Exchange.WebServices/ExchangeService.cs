@@ -1,4 +1,4 @@
-// A plain stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data), used by 003_ElleLix.
+// A plain stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data), used by ElleLix.
 // There is no Exchange server here: every call that would reach the server throws, as the real one does
 // when it cannot connect.
 using System;

@@ -1,4 +1,4 @@
-// A plain stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data), used by 003_ElleLix.
+// A plain stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data), used by ElleLix.
 // The results of folder and item searches; with no server they are never filled.
 using System.Collections;
 using System.Collections.Generic;

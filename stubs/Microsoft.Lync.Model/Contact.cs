@@ -1,4 +1,4 @@
-// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by 003_ElleLix.
+// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by ElleLix.
 // A contact's information comes from the attributes of its element in lync.xml, named as ContactInformationType.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by 003_ElleLix.
+// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by ElleLix.
 // Groups are the Group elements of lync.xml; a search looks through every Contact element in the file.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by 003_ElleLix.
+// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by ElleLix.
 // A contact group is one Group element of lync.xml with its Contact children.
 using System.Collections;
 using System.Collections.Generic;

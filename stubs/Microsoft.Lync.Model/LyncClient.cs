@@ -1,4 +1,4 @@
-// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by 003_ElleLix.
+// A plain stand-in for the Lync / Skype for Business client SDK (Microsoft.Lync.Model), used by ElleLix.
 // The running, signed-in client is the file lync.xml beside the program; without that file no client runs.
 using System;
 using System.Collections.Generic;

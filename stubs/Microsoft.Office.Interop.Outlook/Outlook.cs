@@ -1,4 +1,4 @@
-// A plain stand-in for Outlook's interop assembly (Microsoft.Office.Interop.Outlook), used by 003_ElleLix.
+// A plain stand-in for Outlook's interop assembly (Microsoft.Office.Interop.Outlook), used by ElleLix.
 // The default Contacts folder holds the ContactItem elements of the file outlook.xml beside the program;
 // without that file the folder is empty.
 using System;

@@ -1,4 +1,4 @@
-// Small replacement for ObjectListView, written for the calls 003_ElleLix makes.
+// Small replacement for ObjectListView, written for the calls ElleLix makes.
 // DataListView: an ObjectListView whose rows are the DataRowViews of a DataTable's DefaultView,
 // following the view's filter and changes.
 using System;

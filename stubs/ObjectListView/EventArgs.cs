@@ -1,4 +1,4 @@
-// Small replacement for ObjectListView, written for the calls 003_ElleLix makes.
+// Small replacement for ObjectListView, written for the calls ElleLix makes.
 // Event arguments of CellClick and CellToolTipShowing, and the tool tip icons.
 using System;
 

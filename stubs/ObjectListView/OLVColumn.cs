@@ -1,4 +1,4 @@
-// Small replacement for ObjectListView, written for the calls 003_ElleLix makes.
+// Small replacement for ObjectListView, written for the calls ElleLix makes.
 // OLVColumn: a list column that takes its cell value from the row object's AspectName member.
 using System.ComponentModel;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Small replacement for ObjectListView, written for the calls 003_ElleLix makes.
+// Small replacement for ObjectListView, written for the calls ElleLix makes.
 // OLVListItem: a list row that remembers the row object it shows.
 using System.Windows.Forms;
 

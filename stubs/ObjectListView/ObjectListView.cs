@@ -1,4 +1,4 @@
-// Small replacement for ObjectListView, written for the calls 003_ElleLix makes.
+// Small replacement for ObjectListView, written for the calls ElleLix makes.
 // ObjectListView: a WinForms ListView that shows row objects through its OLVColumns and draws rows and cells itself.
 using System;
 using System.Collections;

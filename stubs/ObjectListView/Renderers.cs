@@ -1,4 +1,4 @@
-// Small replacement for ObjectListView, written for the calls 003_ElleLix makes.
+// Small replacement for ObjectListView, written for the calls ElleLix makes.
 // Renderers: the base class for owner-drawn rows, and the two column renderers the designer names.
 using System.ComponentModel;
 using System.Drawing;

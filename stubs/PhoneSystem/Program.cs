@@ -1,4 +1,4 @@
-// Stand-in for the phone system's web server and for a desk phone, used to run 003_ElleLix
+// Stand-in for the phone system's web server and for a desk phone, used to run ElleLix
 // (Desktop.exe) on this machine. Not part of the product.
 //
 //   mono PhoneSystem.exe [port=8088] [deskPhonePort=8089] [dataFolder=<exe>/../data] [recent]

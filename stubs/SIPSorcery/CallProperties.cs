@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // fresh Via branch, Call-ID and tag values for a new subscription dialog.
 using System;
 using SIPSorcery.Sys;

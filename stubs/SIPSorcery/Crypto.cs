@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // the random numbers used for digest cnonces and SIP ids.
 using System;
 using System.Security.Cryptography;

@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // digest challenges and credentials (RFC 2617, MD5, with or without qop=auth).
 using System;
 using System.Security.Cryptography;

@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // UDP and TCP channels bound to a local end point, sending text and handing what arrives to the
 // transport.
 using System;

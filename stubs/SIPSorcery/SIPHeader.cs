@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // the header block of a SIP message. Known headers (Via, From, To, Call-ID, CSeq, Contact,
 // Expires, Subscription-State and the digest headers) are parsed into fields; every other header
 // is kept as written, and all of them render back in the order they were read.

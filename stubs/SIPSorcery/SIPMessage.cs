@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // SIP requests and responses parsed from and rendered to text.
 using System;
 using System.Collections.Generic;

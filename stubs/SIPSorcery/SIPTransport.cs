@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // the transport that parses what its channels receive and raises it as a request or a response.
 // It resolves nothing; callers send through a channel to an end point they give.
 using System;

@@ -1,4 +1,4 @@
-// Small replacement for the SIPSorcery library, written for 003_ElleLix's calls:
+// Small replacement for the SIPSorcery library, written for ElleLix's calls:
 // a SIP URI (scheme, user, host[:port], then parameters and headers kept as written).
 using System;
 

@@ -1,4 +1,4 @@
-// A plain stand-in for PowerShell's System.Management.Automation, used by 003_ElleLix (Office365UserHelper).
+// A plain stand-in for PowerShell's System.Management.Automation, used by ElleLix (Office365UserHelper).
 using System.Collections.Generic;
 using System.Security;
 

@@ -1,4 +1,4 @@
-// A plain stand-in for PowerShell's System.Management.Automation.Runspaces, used by 003_ElleLix (Office365UserHelper).
+// A plain stand-in for PowerShell's System.Management.Automation.Runspaces, used by ElleLix (Office365UserHelper).
 // There is no PowerShell here: a pipeline runs none of its commands and writes one error per command to
 // its error stream, as PowerShell does for a command it cannot run.
 using System.Collections.ObjectModel;

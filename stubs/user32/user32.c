@@ -1,4 +1,4 @@
-/* Plain stand-in for the Windows user32.dll functions that 003_ElleLix (Desktop.exe) imports, so that
+/* Plain stand-in for the Windows user32.dll functions that ElleLix (Desktop.exe) imports, so that
  * its code runs under Mono on Linux, where there is no Win32 window manager. Mono loads it for
  * DllImport("user32.dll") as libuser32.so (and libUser32.so) from beside Desktop.exe. Each function
  * answers the way Windows answers when the call has nothing to act on: no global hotkeys, no

@@ -9,7 +9,7 @@ using ElleLix;
 namespace DesktopDriver
 {
     /// <summary>
-    /// Test driver for 003_ElleLix: runs Desktop's own start (frmLogin, then frmMain) in this
+    /// Test driver for ElleLix: runs Desktop's own start (frmLogin, then frmMain) in this
     /// process, whose config is Desktop's App.config, then the job scenario named on the command
     /// line (a static method of Scenarios), printing what it sees as "key=value" lines. The xunit
     /// tests in tests/ElleLix.Tests start it under Mono and Xvfb against the stand-ins.
