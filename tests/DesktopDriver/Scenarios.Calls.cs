@@ -9,7 +9,7 @@ namespace DesktopDriver
     /// <summary>Job scenarios of the directory, the Calls tab and dialing.</summary>
     public static partial class Scenarios
     {
-        /// <summary>Job 10: the directory's rows, the search box (args[0]) and the dial cell of the first row it leaves.</summary>
+        /// <summary>The directory's rows, the search box (args[0]) and the dial cell of the first row it leaves.</summary>
         public static void DirectoryDial(string[] args)
         {
             frmMain main = Driver.Login();
@@ -23,7 +23,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 11: a call dialled from the directory shows in the Calls tab; Transfer opens the transfer window, whose
+        /// A call dialled from the directory shows in the Calls tab; Transfer opens the transfer window, whose
         /// row for args[0] is picked and Transfer pressed; then Hangup.
         /// </summary>
         public static void LiveCalls(string[] args)
@@ -49,7 +49,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 11: attended transfer and conference on the desk phone (PhoneEnable, PhoneSelected): with one call the
+        /// Attended transfer and conference on the desk phone (PhoneEnable, PhoneSelected): with one call the
         /// new-call flow (the transfer window: number args[0], the call button, then the transfer or conference button),
         /// then with two calls the existing-call choice. The desk-phone stand-in prints the keys it receives.
         /// </summary>
@@ -83,7 +83,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 12: DesktopDialer.exe (args[0]) with the link args[1] while Desktop runs; the hotkey, then a copy of
+        /// DesktopDialer.exe (args[0]) with the link args[1] while Desktop runs; the hotkey, then a copy of
         /// args[2]; the tray dial icon, then a copy of args[3]. Under Mono no window sends the clipboard-viewer
         /// message, and Ctrl+C from the hotkey or the tray icon copies nothing, so the copy and the message are
         /// given here.

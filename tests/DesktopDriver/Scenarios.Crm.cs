@@ -10,7 +10,7 @@ namespace DesktopDriver
     public static partial class Scenarios
     {
         /// <summary>
-        /// Job 15 (and the integrations page of job 14): logs in, opens Settings, chooses the CRM (args[0]) on the
+        /// Logs in, opens Settings, chooses the CRM (args[0]) on the
         /// Integrations page, types the stand-in's key (args[1]; Freshdesk: "key@domain"), ticks enable, sync contacts
         /// and log calls, clicks Test connection (test=...) and Save; waits for the CRM's contacts in the directory
         /// (directory=rows named args[2]). Then one incoming call per further argument "number:action": the file
@@ -108,7 +108,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 15, call logging: sets up the CRM (args[0], key args[1]) as CrmCalls does, dials the directory row
+        /// Call logging: sets up the CRM (args[0], key args[1]) as CrmCalls does, dials the directory row
         /// named args[2] (a contact of the CRM), waits for the call in the Calls tab, hangs it up there, and waits
         /// until Desktop has logged it to the CRM from the recent calls (logged=the call id).
         /// </summary>
@@ -131,7 +131,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 15, MS Dynamics 365 (no Dynamics server here; args[0] is its name): sets domain args[1], user args[2]
+        /// MS Dynamics 365 (no Dynamics server here; args[0] is its name): sets domain args[1], user args[2]
         /// and password args[3] and enable on the Integrations page and saves (StartCRM connects through the Xrm SDK to the URL of
         /// MSDynamic365_URL_CRM); connected=the connection state; then an incoming call (file call0 holds
         /// args[4]) shows the pop-up (popup=single|name|logcall when Call Activity shows), whose Call Activity

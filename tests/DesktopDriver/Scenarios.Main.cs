@@ -25,7 +25,7 @@ namespace DesktopDriver
             Driver.Invoke(control, "OnClick", EventArgs.Empty);
         }
 
-        /// <summary>Job 8: the voicemail rows; play downloads the first message and hands it to NAudio; play again, stop.</summary>
+        /// <summary>The voicemail rows; play downloads the first message and hands it to NAudio; play again, stop.</summary>
         public static void Voicemail(string[] args)
         {
             frmMain main = Driver.Login();
@@ -54,7 +54,7 @@ namespace DesktopDriver
         }
     
         /// <summary>
-        /// Job 9: the recent-call rows, the filter buttons, call back on the first row, the first
+        /// The recent-call rows, the filter buttons, call back on the first row, the first
         /// recording downloaded into the Downloads folder and played.
         /// </summary>
         public static void RecentCalls(string[] args)
@@ -100,7 +100,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 14, general page, in Settings opened from the header (a modal dialog): Cancel closes
+        /// General page, in Settings opened from the header (a modal dialog): Cancel closes
         /// it and the main window is enabled again; then an excluded number, a number pattern and
         /// start with Windows are saved and used, and Cancel closes Settings the same way; then the
         /// second profile is saved; then logout and a new login read the saved exclusion again.
@@ -160,7 +160,7 @@ namespace DesktopDriver
         }
     
         /// <summary>
-        /// Job 14, phone and integrations pages and clear saved credentials: each Save writes the
+        /// Phone and integrations pages and clear saved credentials: each Save writes the
         /// config and sets the running program's values.
         /// </summary>
         public static void SettingsPages(string[] args)
@@ -192,7 +192,7 @@ namespace DesktopDriver
             Driver.Say("login.fields", login.tb_username.Text + "|" + login.tb_password.Text + "|" + login.cb_remember.Checked);
         }
 
-        /// <summary>Job 5: the login window at a start; with "remember" it logs in with remember me checked.</summary>
+        /// <summary>The login window at a start; with "remember" it logs in with remember me checked.</summary>
         public static void RememberMe(string[] args)
         {
             var login = new frmLogin();
@@ -209,7 +209,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 5: Desktop's Main with "AUTOUpdate", as AutoUpdate starts it, puts back the settings
+        /// Desktop's Main with "AUTOUpdate", as AutoUpdate starts it, puts back the settings
         /// copy that the update check left ([config].tmp, here with remembered credentials); the
         /// login window then logs in with them.
         /// </summary>
@@ -260,7 +260,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 18: the window where the saved bounds put it, the tray menu, hide on close, the tray icon's double click,
+        /// The window where the saved bounds put it, the tray menu, hide on close, the tray icon's double click,
         /// top-most, logout back to the login window and a new login, then exit saving the window's bounds.
         /// </summary>
         public static void Tray(string[] args)
@@ -300,7 +300,7 @@ namespace DesktopDriver
         }
 
         /// <summary>
-        /// Job 17: with a newer version in appconfig.xml the update check asks, downloads the
+        /// With a newer version in appconfig.xml the update check asks, downloads the
         /// package into the install folder and starts AutoUpdate with the install folder.
         /// </summary>
         public static void Update(string[] args)

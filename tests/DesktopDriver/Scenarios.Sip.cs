@@ -16,7 +16,7 @@ namespace DesktopDriver
         static int voicemailLoads;
 
         /// <summary>
-        /// Jobs 6, 7, 8, 13, 16: logs in, then for each stage (arguments key=value, stages separated by "then")
+        /// Logs in, then for each stage (arguments key=value, stages separated by "then")
         /// waits until the main window shows the expected values as the SIP notifies come in, prints what each
         /// key shows as stage&lt;n&gt;.&lt;key&gt; and marks the stage done with the file stage&lt;n&gt; in the
         /// working folder, so that the test can give the stand-ins other states for the next stage.

@@ -7,7 +7,7 @@ namespace DesktopDriver
     /// <summary>The job scenarios; each is run in a fresh process by the tests.</summary>
     public static partial class Scenarios
     {
-        /// <summary>Job 5: log in with the given user and password and report the main window.</summary>
+        /// <summary>Log in with the given user and password and report the main window.</summary>
         public static void Login(string[] args)
         {
             frmMain main = Driver.Login(args[0], args[1]);

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ElleLix.Tests
 {
-    /// <summary>The main window's jobs 5 (remember me, AUTOUpdate), 8, 9, 14, 17 and 18.</summary>
+    /// <summary>The main window: remember me, AUTOUpdate, voicemail, recent calls, settings, updates and the tray.</summary>
     [Collection("stand-ins")]
     public class MainWindowTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace ElleLix.Tests
 {
     /// <summary>
-    /// Jobs 6, 7, 8, 13 and 16 (Outlook, Skype for Business): Desktop logs in and subscribes to the SIP
+    /// Presence, calls, voicemail, the TSP server, Outlook and Skype for Business: Desktop logs in and subscribes to the SIP
     /// stand-in (sipp, stubs/sip), whose states the tests change between the stages of the SipStates scenario.
     /// </summary>
     [Collection("stand-ins")]
@@ -41,7 +41,7 @@ namespace ElleLix.Tests
             standIns.StartSip(states);
         }
 
-        /// <summary>Job 6, then job 12 from the presence list: the dial cell of colleague 203 dials 203.</summary>
+        /// <summary>The dial cell of colleague 203 dials 203.</summary>
         [Fact]
         public void PresenceListShowsEachStateAndItsChangeWithTheSubscriptionsChallenged()
         {
