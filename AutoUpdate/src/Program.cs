@@ -15,8 +15,7 @@ namespace AutoUpdate
         {
             if (args != null && args.Length > 0)
             {
-                string strDirectoryPath = string.Empty;
-                strDirectoryPath = args[0];
+                string strDirectoryPath = args[0];
 
                 try
                 {

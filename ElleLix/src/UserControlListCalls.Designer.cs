@@ -495,8 +495,7 @@ namespace ElleLix
                     {
                         try
                         {
-                            string strDuration = string.Empty;
-                            strDuration = dr.Cells["colDuration"].Value.ToString();
+                            string strDuration = dr.Cells["colDuration"].Value.ToString();
                             if (!string.IsNullOrWhiteSpace(strDuration))
                             {
                                 TimeSpan ts = TimeSpan.FromSeconds(TimeSpan.Parse(strDuration).TotalSeconds + 1);

@@ -83,8 +83,7 @@ namespace ElleLix
                                 }
                                 string username = row["Name"].ToString();
 
-                                string currentAgentExt = string.Empty;
-                                currentAgentExt = Get_LBL_AgentExtension();
+                                string currentAgentExt = Get_LBL_AgentExtension();
                                 
                                 List<CalendarAppointment> matchedCalendarList = null;
                                 Log4Net.WriteLog("Getting Calendar Number:" + row["Number"].ToString() + " ext:" + currentAgentExt + " isUserCalendar:" + isUserCalendar.ToString(), LogType.Developer_Log);

@@ -987,10 +987,9 @@ namespace ElleLix
                 int Peers_id = Convert.ToInt32(ConfigSettings.tablePeers.Select("service_id = " + serviceId)[0]["Peers_id"]);
                 // Only Extension and User peers are listed, sorted by name.
                 DataRow[] dataRows = ConfigSettings.tablePeer.Select("Peers_id = " + Peers_id + " AND (Type = 'Extension' OR Type = 'User')", "Name ASC");
-                DataTable dataSource = new DataTable();
                 // CopyToDataTable throws when no rows match, so a profile with no peers leaves the
                 // list unchanged.
-                dataSource = dataRows.CopyToDataTable();
+                DataTable dataSource = dataRows.CopyToDataTable();
                 // The array size assumes both Number and Name exist among the columns. If either
                 // were missing, filling the array would overflow it.
                 string[] removeColumn = new string[dataSource.Columns.Count - 2];

@@ -531,9 +531,7 @@ namespace ElleLix
                 // straight away. Empty input keeps the dialog open and shows a balloon instead.
                 frmTransferCall.btn_Transfer.Click += delegate (object o, EventArgs e)
                 {
-                    string no = string.Empty;
-
-                    no = frmTransferCall.str_NumToCall.Trim();
+                    string no = frmTransferCall.str_NumToCall.Trim();
 
                     if (!string.IsNullOrEmpty(no))
                     {

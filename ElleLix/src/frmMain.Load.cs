@@ -100,10 +100,9 @@ namespace ElleLix
 
                 this.previousTab = this.currentTab = this.lbl_tabPresenceHeader;
 
-                List<string> ArryExList = new List<string>();
                 // Blank or whitespace entries are skipped, so "a,,b" adds two items. An empty
                 // setting gives one empty entry and adds nothing.
-                ArryExList = exclusionList.Split(',').ToList();
+                List<string> ArryExList = exclusionList.Split(',').ToList();
                 if (ArryExList.Count > 0)
                 {
                     foreach (string s in ArryExList)
@@ -115,8 +114,7 @@ namespace ElleLix
                     }
                 }
 
-                List<string> ArryMask = new List<string>();
-                ArryMask = Mask.Split(',').ToList();
+                List<string> ArryMask = Mask.Split(',').ToList();
                 if (ArryMask.Count > 0)
                 {
                     foreach (string myStr in ArryMask)

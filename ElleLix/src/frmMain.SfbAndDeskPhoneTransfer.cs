@@ -635,8 +635,7 @@ namespace ElleLix
                 {
                     try
                     {
-                        string numberToDial = string.Empty;
-                        numberToDial = frm_Trans_Conf_Call.str_NumToCall.Trim();
+                        string numberToDial = frm_Trans_Conf_Call.str_NumToCall.Trim();
 
                         if (!string.IsNullOrEmpty(numberToDial))
                         {
@@ -821,14 +820,10 @@ namespace ElleLix
 
                 setForm_Trans_Conf_Call(frm_Trans_Conf_Call, "");
 
-                string tempUrl = string.Empty;
-
-                tempUrl = GenericPhoneHandler.ApplyValidIP_ToURL(Grandstream_GPXSeries_PhoneActionURI, phoneIp);
+                string tempUrl = GenericPhoneHandler.ApplyValidIP_ToURL(Grandstream_GPXSeries_PhoneActionURI, phoneIp);
                 tempUrl = tempUrl.Replace("[PASSWORD]", phonePassword);
 
-                string tempUrl_make_call = string.Empty;
-
-                tempUrl_make_call = GenericPhoneHandler.ApplyValidIP_ToURL(Grandstream_GPXSeries_PhoneActionURI_make_call, phoneIp);
+                string tempUrl_make_call = GenericPhoneHandler.ApplyValidIP_ToURL(Grandstream_GPXSeries_PhoneActionURI_make_call, phoneIp);
                 tempUrl_make_call = tempUrl_make_call.Replace("[PASSWORD]", phonePassword);
 
                 #region " Attended XFER "                
@@ -839,8 +834,7 @@ namespace ElleLix
                 {
                     try
                     {
-                        string numberToDial = string.Empty;
-                        numberToDial = frm_Trans_Conf_Call.str_NumToCall.Trim();
+                        string numberToDial = frm_Trans_Conf_Call.str_NumToCall.Trim();
 
                         if (!string.IsNullOrEmpty(numberToDial))
                         {

@@ -51,9 +51,8 @@ namespace ElleLix.AdditionalClasses
                 // afterwards.
                 using (DataTable dataTable_WRT_CSV = dataTable)
                 {
-                    DataTable dataTable_WRT_CSV_Temp = new DataTable();
                     // Renames act on this copy, not on the passed table.
-                    dataTable_WRT_CSV_Temp = dataTable_WRT_CSV.Copy();
+                    DataTable dataTable_WRT_CSV_Temp = dataTable_WRT_CSV.Copy();
 
                     //Restructuring Old CSV for Compatibility
                     if (dataTable_WRT_CSV.Columns.Count == 8)
@@ -106,10 +105,9 @@ namespace ElleLix.AdditionalClasses
                                          DTColumnName_Recording       //Recording
                                     };
 
-                    DataTable dataTable_To_ReadFrom = new DataTable();
                     // ToTable(false, ...) keeps duplicate rows and throws ArgumentException when a
                     // listed column is absent.
-                    dataTable_To_ReadFrom = dataTable_WRT_CSV_Temp.DefaultView.ToTable(false, arr).Copy();
+                    DataTable dataTable_To_ReadFrom = dataTable_WRT_CSV_Temp.DefaultView.ToTable(false, arr).Copy();
                     dataTable_WRT_GUI_Temp = dataTable_To_ReadFrom;
 
                     dataTable_WRT_GUI = dataTable_WRT_GUI_Temp;
@@ -136,8 +134,7 @@ namespace ElleLix.AdditionalClasses
             {
                 using (DataTable dataTable_WRT_CSV = dataTable)
                 {
-                    DataTable dataTable_WRT_CSV_Temp = new DataTable();
-                    dataTable_WRT_CSV_Temp = dataTable_WRT_CSV.Copy();
+                    DataTable dataTable_WRT_CSV_Temp = dataTable_WRT_CSV.Copy();
 
                     //Restructuring Old CSV for Compatibility
                     dataTable_WRT_CSV_Temp = UpdateDatatable_ColumnName
@@ -174,8 +171,7 @@ namespace ElleLix.AdditionalClasses
                                      DTColumnName_Column1        //Column1
                                 };
 
-                    DataTable dataTable_To_ReadFrom = new DataTable();
-                    dataTable_To_ReadFrom = dataTable_WRT_CSV_Temp.DefaultView.ToTable(false, arr).Copy();
+                    DataTable dataTable_To_ReadFrom = dataTable_WRT_CSV_Temp.DefaultView.ToTable(false, arr).Copy();
                     dataTable_WRT_GUI_Temp = dataTable_To_ReadFrom;
 
                     dataTable_WRT_GUI = dataTable_WRT_GUI_Temp;

@@ -28,8 +28,7 @@ namespace ElleLix.AdditionalClasses
                     // E.g. "+4412" adds "004412", and "004412" adds "+4412".
                     if (Incoming_PhoneNumber.StartsWith("00") || Incoming_PhoneNumber.StartsWith("+"))
                     {
-                        string Incoming_PhoneNumber2 = string.Empty;
-                        Incoming_PhoneNumber2 = Incoming_PhoneNumber;
+                        string Incoming_PhoneNumber2 = Incoming_PhoneNumber;
 
                         if (Incoming_PhoneNumber.StartsWith("+"))
                         {

@@ -85,7 +85,7 @@ namespace ElleLix.Office365
                                 contactUser.UserPrincipalName = (contact.EmailAddresses[EmailAddressKey.EmailAddress1]).Address;
                             }
 
-                            PhoneNumberDictionary phones = (PhoneNumberDictionary)contact.PhoneNumbers;
+                            PhoneNumberDictionary phones = contact.PhoneNumbers;
                            
                             // Each key is checked with Contains before indexing, because reading a
                             // missing key from the dictionary throws.
@@ -189,7 +189,7 @@ namespace ElleLix.Office365
                                 });
                             }
 
-                            PhoneNumberDictionary phones = (PhoneNumberDictionary)contact.PhoneNumbers;
+                            PhoneNumberDictionary phones = contact.PhoneNumbers;
 
                             if (phones.Contains(PhoneNumberKey.MobilePhone) && phones[PhoneNumberKey.MobilePhone] != null)
                             {

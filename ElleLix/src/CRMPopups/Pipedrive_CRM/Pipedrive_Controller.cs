@@ -186,12 +186,10 @@ namespace ElleLix.CRMPopups.Pipedrive_CRM
             {
                 if (Pipedrive_Contacts_List != null && Pipedrive_Contacts_List.Count > 0)
                 {
-                    List<Office365.GenericContactUser> FilteredContactsInfo = null;
-
                     // Reads the list without taking the lock. This relies on loads replacing the
                     // list instead of changing it, although MergeNewContactTo_ExistingContacts
                     // does add to it in place.
-                    FilteredContactsInfo = Pipedrive_Contacts_List.Where(x => x.UserContactNumbers.Any(y => Numberstofind.Contains(y.DisplayNumber))).ToList();
+                    List<Office365.GenericContactUser> FilteredContactsInfo = Pipedrive_Contacts_List.Where(x => x.UserContactNumbers.Any(y => Numberstofind.Contains(y.DisplayNumber))).ToList();
 
                     if (FilteredContactsInfo != null && FilteredContactsInfo.Count > 0)
                     {
