@@ -53,18 +53,11 @@ namespace ElleLix.Office365
                 // two folders share the display name, and returns null if none match. The next
                 // line then throws NullReferenceException, which the outer catch logs.
                 var contactFolder = service.FindFolders(new FolderId(WellKnownFolderName.Root), new FolderView(500)).Folders.SingleOrDefault(x => x.DisplayName == "AllContacts");
-                // The page size equals the folder's TotalCount, but the server may cap each
-                // FindItems call, so pages are read until no more are available. A count of zero gives an empty view.
+                // The page size equals the folder's TotalCount; FindAllItems reads on if the server
+                // caps a call below it. A count of zero gives an empty view.
                 ItemView view1 = new ItemView(contactFolder.TotalCount);
 
-                List<Item> findResults1 = new List<Item>();
-                FindItemsResults<Item> page;
-                do
-                {
-                    page = service.FindItems(contactFolder.Id, view1);
-                    findResults1.AddRange(page.Items);
-                    view1.Offset += page.Items.Count;
-                } while (page.MoreAvailable && page.Items.Count > 0);
+                List<Item> findResults1 = FindAllItems(contactFolder.Id, view1);
 
                 foreach (Item item in findResults1)
                 {
@@ -158,14 +151,7 @@ namespace ElleLix.Office365
                 var contactFolder = fileFolderFindResults.Folders.SingleOrDefault(x => x.DisplayName == "AllContacts");
                 ItemView view1 = new ItemView(contactFolder.TotalCount);
 
-                List<Item> findResults1 = new List<Item>();
-                FindItemsResults<Item> page;
-                do
-                {
-                    page = service.FindItems(contactFolder.Id, view1);
-                    findResults1.AddRange(page.Items);
-                    view1.Offset += page.Items.Count;
-                } while (page.MoreAvailable && page.Items.Count > 0);
+                List<Item> findResults1 = FindAllItems(contactFolder.Id, view1);
 
                 foreach (Item item in findResults1)
                 {
@@ -257,6 +243,23 @@ namespace ElleLix.Office365
                 LogApp.Log4Net.WriteLog(ex.ToString(), LogApp.LogType.Error);
             }
             return Office365ContactDetail;
+        }
+
+        /// <summary>
+        /// Reads every page of the folder's items: the server may cap each FindItems call below the
+        /// view's page size, so the view's offset moves on until no more are available.
+        /// </summary>
+        private static List<Item> FindAllItems(FolderId folderId, ItemView view)
+        {
+            List<Item> items = new List<Item>();
+            FindItemsResults<Item> page;
+            do
+            {
+                page = service.FindItems(folderId, view);
+                items.AddRange(page.Items);
+                view.Offset += page.Items.Count;
+            } while (page.MoreAvailable && page.Items.Count > 0);
+            return items;
         }
     }
 }
