@@ -83,8 +83,6 @@ namespace ElleLix.TSPServer
 
                         bLength[1] = (byte)stream.ReadByte();
 
-                        if (BitConverter.ToInt16(bLength, 0) > 0) WaitForData(stream);
-
                         // allocate a string
                         byte[] MessageString = new byte[BitConverter.ToInt16(bLength, 0)];
 
