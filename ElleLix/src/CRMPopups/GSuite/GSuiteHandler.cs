@@ -107,24 +107,6 @@ namespace ElleLix.CRMPopups.GSuite
         }
 
         /// <summary>
-        /// Refresh User Credential token
-        /// </summary>
-        private static async void refreshToken(UserCredential credential)
-        {
-            try
-            {               
-                if (credential.Token.IsExpired(SystemClock.Default))
-                {
-                    LogApp.Log4Net.WriteLog("UserCredential Are Expired.  Trying RefreshTokenAsync", LogApp.LogType.DefaultLog);
-                    await credential.RefreshTokenAsync(CancellationToken.None);
-                }
-            }
-            catch (Exception ex)
-            {
-                LogApp.Log4Net.WriteLog(ex.ToString(), LogApp.LogType.DefaultLog);
-            }
-        }
-        /// <summary>
         /// Get User Credential
         /// </summary>
         private static UserCredential auth_GSuite_2ndAttempt(string clientId, string clientSecret)
