@@ -103,7 +103,8 @@ namespace DesktopDriver
         /// General page, in Settings opened from the header (a modal dialog): Cancel closes
         /// it and the main window is enabled again; then an excluded number, a number pattern and
         /// start with Windows are saved and used, and Cancel closes Settings the same way; then the
-        /// second profile is saved; then logout and a new login read the saved exclusion again.
+        /// second profile is saved and the first profile's subscriptions are no longer renewed; then
+        /// logout and a new login read the saved exclusion again.
         /// </summary>
         public static void SettingsGeneral(string[] args)
         {
@@ -140,6 +141,8 @@ namespace DesktopDriver
             settings.cmb_profile.SelectedIndex = 1;
             Click(settings.btn_Save);
             Driver.Wait(() => main.userControlRecentCalls1.dgv_data.Rows.Count > 0 && File.ReadAllText(log).Substring(logLength).Contains("sip:301@"), 15);
+            Driver.Pump(ElleLix.frmMain.ResubTime + 1);
+            Driver.Say("resubscribed201", File.ReadAllText(log).Substring(logLength).Contains("Send ResSubscribe For:201"));
             Driver.Say("saved.selectedservice", Saved("selectedservice"));
             Driver.Say("extension", main.lbl_AgentExtension.Text);
             Driver.Say("presence", Presence(main));

@@ -84,7 +84,7 @@ namespace ElleLix.Tests
         [Fact]
         public void GeneralSettingsSaveTakesEffectAndSurvivesLogout()
         {
-            string install = standIns.Install("CallingDeviceName_Selected", "SIP/201-desk");
+            string install = standIns.Install("CallingDeviceName_Selected", "SIP/201-desk", "ResubTime", "5");
 
             var seen = standIns.Run(install, "SettingsGeneral");
 
@@ -98,6 +98,7 @@ namespace ElleLix.Tests
             Assert.Equal("1", seen["saved.selectedservice"][0]);
             Assert.Equal("301", seen["extension"][0]);
             Assert.Equal("True", seen["sip301"][0]);
+            Assert.Equal("False", seen["resubscribed201"][0]);
             Assert.Equal("True", seen["tsp"][0]);
             Assert.Equal("202", seen["again.exclusions"][0]);
         }

@@ -157,9 +157,6 @@ namespace ElleLix.SIP
             {
                 Log4Net.WriteLog(ex.ToString(), LogType.ERRROR);
             }
-            // The field is cleared right after the thread starts, so a later StopThread cannot
-            // abort this thread; it ends only when isrunning becomes false.
-            this.objResubThread = null;
         }
         public void ResubscribeThreadHandler()
         {
